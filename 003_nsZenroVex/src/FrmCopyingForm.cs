@@ -6,7 +6,7 @@ namespace nsZenroVex
     /// The progress window contract: label text, byte-style progress as current out of max, and
     /// status lines with an optional colour.
     /// </summary>
-    public abstract class FrmCopyingForm
+    public abstract class FrmCopyingForm : System.Windows.Forms.Form
     {
         //------ 抽象メソッド ------
 

@@ -8,7 +8,7 @@ namespace nsValleTec
 	/// <summary>
 	/// 文字列関係のクラス
 	/// </summary>
-	public class ValleTec
+	public class LIBString
 	{
 		/// <summary>
 		/// 半角文字の定義
@@ -19,7 +19,7 @@ namespace nsValleTec
 		/// <summary>
 		/// コンストラクタ
 		/// </summary>
-		public ValleTec()
+		public LIBString()
 		{
 			// 処理なし
 		}
@@ -203,7 +203,7 @@ namespace nsValleTec
 					if (iIndex >= 0)
 					{
 						iLength = iIndex;
-						szMajor = ValleTec.Left(szVersion, iLength);
+						szMajor = LIBString.Left(szVersion, iLength);
 						iStart = iIndex;
 					}
 					else
@@ -221,13 +221,13 @@ namespace nsValleTec
 					if (iIndex >= 0)
 					{
 						iLength = iIndex - iStart - 1;
-						szMinor = ValleTec.Mid(szVersion, iStart + 1, iLength);
+						szMinor = LIBString.Mid(szVersion, iStart + 1, iLength);
 						iStart = iIndex;
 					}
 					else
 					{
 						blMain = false;
-						szMinor = ValleTec.Mid(szVersion, iStart + 1);
+						szMinor = LIBString.Mid(szVersion, iStart + 1);
 					}
 				}
 
@@ -239,13 +239,13 @@ namespace nsValleTec
 					if (iIndex >= 0)
 					{
 						iLength = iIndex - iStart - 1;
-						szBuild = ValleTec.Mid(szVersion, iStart + 1, iLength);
+						szBuild = LIBString.Mid(szVersion, iStart + 1, iLength);
 						iStart = iIndex;
 					}
 					else
 					{
 						blMain = false;
-						szBuild = ValleTec.Mid(szVersion, iStart + 1);
+						szBuild = LIBString.Mid(szVersion, iStart + 1);
 					}
 				}
 
@@ -253,7 +253,7 @@ namespace nsValleTec
 				if (blMain && iStart >= 0)
 				{
 					// (残り)[Revision]部を抜き出します。
-					szRevision = ValleTec.Mid(szVersion, iStart + 1);
+					szRevision = LIBString.Mid(szVersion, iStart + 1);
 				}
 				blRetData = true;
 			}
