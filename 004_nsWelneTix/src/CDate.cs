@@ -146,12 +146,14 @@ namespace nsWelneTix
             int iStartDay = cStartDate.Day;
             // Turns each date into one running day count: whole years times 365, plus the /4, /100
             // and /400 leap corrections, plus days before the month, plus the day. The gap is the
-            // difference of the two counts.
+            // difference of the two counts. The /4 count takes in this year's leap day, which is
+            // taken back out for January and February.
             int iTemp1 = (iStartYear - 1) * 365;
             iTemp1 += iStartYear / 4;
             iTemp1 -= iStartYear / 100;
             iTemp1 += iStartYear / 400;
             iTemp1 += aiCountDays[iStartMonth - 1];
+            if (iStartMonth <= 2 && CheckLeapYear(iStartYear)) iTemp1--;
             iTemp1 += iStartDay;
 
             int iEndYear = cEndDate.Year;
@@ -162,6 +164,7 @@ namespace nsWelneTix
             iTemp2 -= iEndYear / 100;
             iTemp2 += iEndYear / 400;
             iTemp2 += aiCountDays[iEndMonth - 1];
+            if (iEndMonth <= 2 && CheckLeapYear(iEndYear)) iTemp2--;
             iTemp2 += iEndDay;
 
             // The result is always the absolute gap, so swapping start and end gives the same

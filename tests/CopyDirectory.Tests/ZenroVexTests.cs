@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using nsZenroVex;
+using Xunit;
+
+namespace CopyDirectory.Tests
+{
+    public class ZenroVexTests
+    {
+        [Fact]
+        public void LogFileWritesDatedFileAndCloseEndsItsThread()
+        {
+            using (TempDir cDir = new TempDir())
+            {
+                CLogFile cLog = new CLogFile();
+                cLog.Path = cDir.Sub("log");
+                cLog.Filename = "20261213";
+                cLog.Add("一行目", true, false, true);
+                cLog.Add("二行目", "", false, true);
+                string szFile = Path.Combine(cLog.Path, "Log20261213.log");
+                for (int i = 0; i < 500 && !(File.Exists(szFile) && File.ReadAllLines(szFile).Length == 2); i++)
+                {
+                    Thread.Sleep(10);
+                }
+                cLog.Close();
+
+                string[] aszLine = File.ReadAllLines(szFile);
+                Assert.Matches(@"^\[\d{4}/\d\d/\d\d \d\d:\d\d:\d\d\]一行目$", aszLine[0]);
+                Assert.Equal("二行目", aszLine[1]);
+                Thread tWorker = (Thread)typeof(CLogFile).GetField("m_tProcessLog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cLog);
+                Assert.False(tWorker.IsAlive);
+            }
+        }
+
+        private static CDirectoryFileInfo Entry(string szRoot, string szRelative)
+        {
+            CDirectoryFileInfo cInfo = new CDirectoryFileInfo();
+            cInfo.RootDir = szRoot;
+            cInfo.FullPath = szRoot + szRelative;
+            cInfo.FullPathWithoutRoot = szRelative;
+            return cInfo;
+        }
+
+        [Fact]
+        public void DirectoryFileInfoSortsAndSearchesByPathWithoutRoot()
+        {
+            List<CDirectoryFileInfo> acList = new List<CDirectoryFileInfo>();
+            acList.Add(Entry(@"C:\src", @"\b.txt"));
+            acList.Add(Entry(@"C:\src", @"\a\c.txt"));
+            acList.Add(Entry(@"C:\src", @"\a"));
+            acList.Sort();
+            Assert.Equal(new[] { @"\a", @"\a\c.txt", @"\b.txt" }, acList.ConvertAll(c => c.FullPathWithoutRoot).ToArray());
+
+            Assert.Equal(1, acList.BinarySearch(Entry(@"D:\dest", @"\a\c.txt")));
+            Assert.True(acList.BinarySearch(Entry(@"D:\dest", @"\z.txt")) < 0);
+        }
+
+        [Fact]
+        public void LIBFileAcceptsUsableNamesAndRefusesOthers()
+        {
+            Assert.Equal("", LIBFile.CheckDirecotryname(@"C:\Data\Sub"));
+            Assert.Equal("", LIBFile.CheckDirecotryname(@"\\server\share"));
+            Assert.Equal("", LIBFile.CheckDirecotryname("/tmp/data"));
+            Assert.NotEqual("", LIBFile.CheckDirecotryname(""));
+            Assert.NotEqual("", LIBFile.CheckDirecotryname(@"C:\Da*ta"));
+            Assert.NotEqual("", LIBFile.CheckDirecotryname(@"C:\a:b"));
+
+            Assert.Equal("", LIBFile.CheckFilenameString("TrashBox"));
+            Assert.NotEqual("", LIBFile.CheckFilenameString(@"Trash\Box"));
+            Assert.NotEqual("", LIBFile.CheckFilenameString("a?b"));
+            Assert.NotEqual("", LIBFile.CheckFilenameString(" "));
+
+            Assert.Equal(@"C:\Data", LIBFile.CutFilenameEndBackSlash(@"C:\Data\\"));
+            Assert.Equal("C:", LIBFile.CutFilenameEndBackSlash(@"C:\"));
+        }
+    }
+}
