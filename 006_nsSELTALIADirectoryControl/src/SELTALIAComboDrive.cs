@@ -605,23 +605,12 @@ namespace nsSELTALIADirectoryControl
                         e.Bounds.Width - this.seltaliaDirectoryControlImage.ImageListDrive.Images[iAry].Size.Width,
                         e.Bounds.Height);
                     g.DrawString(s, f, t, r);
-
-                    g.Dispose();
-                    g = null;
                 }
             }
             catch (Exception ex)
             {
                 m_szErrorMessage = ex.Message;
                 OnErrorEvent(m_szErrorMessage);
-            }
-            finally
-            {
-                if (g != null)
-                {
-                    g.Dispose();
-                    g = null;
-                }
             }
         }
         #endregion

@@ -595,7 +595,7 @@ namespace nsSELTALIADirectoryControl
                 if (tnCurrent == null)
                 {
                     //--------------------------------------- ネットワークのパスかチェック
-                    if (szRoot.Substring(0, 2) != "\\\\")
+                    if (!szRoot.StartsWith("\\\\"))
                     {
                         //--------------------------------------- バックスラッシュカット
                         szRoot = LIBFile.CutFilenameEndBackSlash(szRoot);
@@ -744,7 +744,7 @@ namespace nsSELTALIADirectoryControl
                     // and never from the node text, which holds only the folder name.
                     szRoot = (String)tnCurrent.Tag;
                     //--------------------------------------- ネットワークのパスかチェック
-                    if (szRoot.Substring(0, 2) != "\\\\")
+                    if (!szRoot.StartsWith("\\\\"))
                     {
                         //--------------------------------------- バックスラッシュカット
                         szRoot = LIBFile.CutFilenameEndBackSlash(szRoot);
