@@ -14,28 +14,6 @@ namespace CopyDirectory
 
     public partial class frmMain : Form
     {
-        private frmCopying m_frmCopying;
-
-        ulong m_ulAllDirCount = 0;
-        ulong m_ulAllFileCount = 0;
-
-        ulong m_ulSrcAllDirCount = 0;
-        ulong m_ulSrcAllFileCount = 0;
-
-        ulong m_ulDestAllDirCount = 0;
-        ulong m_ulDestAllFileCount = 0;
-
-        private EQuietMode m_eQuietMode = EQuietMode.MODE0;
-
-        private CheckBox checkTestMode;
-
-        private string m_szErrorMessage = "";
-
-        private string m_szSrcRootDir = "";
-        private string m_szDestRootDir = "";
-
-        private CTotalCount m_cTotalCount = new CTotalCount();
-
         /// <summary>
         /// Mirrors one source directory into one destination directory, then recurses into
         /// subdirectories. Phases run in order: list both sides, delete destination entries absent
@@ -87,18 +65,18 @@ namespace CopyDirectory
                 }
 
                 // Both the delete-missing phase (the "3" pair) and the overwrite phase (the "2"
-                // pair) take their trash settings from the same kind. RECYCLE sets the flag with
-                // an empty name, NO clears both, and any other kind passes the configured folder
+                // pair) take their trash settings from the same kind. USE_WINDOWS sets the flag
+                // with an empty name, NOUSE clears both, and any other kind passes the folder
                 // name with the flag cleared.
                 switch (cCopySet.KindTrashBox)
                 {
-                    case CCopySet.eTRASHBOXKIND.NO:
+                    case CCopySet.eTRASHBOXKIND.NOUSE:
                         bTrashBox2 = false;
                         szTrashBoxName2 = "";
                         bTrashBox3 = false;
                         szTrashBoxName3 = "";
                         break;
-                    case CCopySet.eTRASHBOXKIND.RECYCLE:
+                    case CCopySet.eTRASHBOXKIND.USE_WINDOWS:
                         bTrashBox2 = true;
                         szTrashBoxName2 = "";
                         bTrashBox3 = true;
@@ -132,7 +110,7 @@ namespace CopyDirectory
                     // bRet stays false from here, so listing, deleting, recursing and copying are
                     // all skipped and the method returns false. Execution still falls through to
                     // the create-destination check below.
-                    m_szErrorMessage = "コピー先ディレクトリがありません";
+                    m_szErrorMessage = "コピー元ディレクトリがありません";
                     bRet = false;
                 }
 
@@ -798,6 +776,645 @@ namespace CopyDirectory
             }
 
             return (bResult);
+        }
+
+        /// <summary>
+        /// Copy method 2: lists the whole trees under m_szSrcRootDir and m_szDestRootDir at once,
+        /// with names relative to those roots, then runs DirectoryCopy's phases over them: delete
+        /// what the source lacks, make the missing folders, decide new / overwrite / skip for each
+        /// file, and copy with verify and retry. In test mode every action is shown and counted and
+        /// no file or folder is changed.
+        /// </summary>
+        private bool DirectoryCopy2(CCopySet cCopySet)
+        {
+            bool bTestMode = checkTestMode.Checked;
+            bool bTrashBox = false;
+            string szTrashBoxName = "";
+            string szSrcPath = "";
+            string szDestPath = "";
+            string szDestRoot = "";
+            int nNode = 0;
+            int nResult = 0;
+            int lp = 0;
+            int nCopyResult = 0;
+            int nApiRetryCount = 0;
+            long lNeedSize = 0;
+            CDirectoryFileInfo cFrom = null;
+            CDirectoryFileInfo cTo = null;
+            List<CDirectoryFileInfo> cDirectoryFileInfoFrom = new List<CDirectoryFileInfo>();
+            List<CDirectoryFileInfo> cDirectoryFileInfoTo = new List<CDirectoryFileInfo>();
+            List<CDirectoryFileInfo> cDirectoryFileInfoDel = new List<CDirectoryFileInfo>();
+            List<CDirectoryFileInfo> cDirectoryFileInfoDelDir = null;
+            EQuietMode eQuietMode = m_eQuietMode;
+
+            m_szErrorMessage = "";
+            // ゴミ箱の設定は DirectoryCopy と同じ
+            switch (cCopySet.KindTrashBox)
+            {
+                case CCopySet.eTRASHBOXKIND.NOUSE:
+                    break;
+                case CCopySet.eTRASHBOXKIND.USE_WINDOWS:
+                    bTrashBox = true;
+                    break;
+                default:
+                    szTrashBoxName = cCopySet.TrashBoxName;
+                    break;
+            }
+
+            m_szSrcRootDir = LIBFile.CutFilenameEndBackSlash(cCopySet.FromDir);
+            m_szDestRootDir = LIBFile.CutFilenameEndBackSlash(cCopySet.ToDir);
+            DispFormCopyingLabel(1, m_szSrcRootDir);
+            DispFormCopyingStatus("処理中「" + m_szSrcRootDir + "」");
+
+            try
+            {
+                if (!Directory.Exists(m_szSrcRootDir))
+                {
+                    m_szErrorMessage = "コピー元ディレクトリがありません";
+                    return EndDirectoryCopy2();
+                }
+
+                // コピー先がなければ作成する
+                if (!Directory.Exists(m_szDestRootDir))
+                {
+                    DispFormCopyingStatus("Make Directory [" + m_szDestRootDir + "]", Color.Green);
+                    if (!bTestMode)
+                    {
+                        Directory.CreateDirectory(m_szDestRootDir);
+                    }
+                    m_cTotalCount.MakeDirCount++;
+                }
+
+                // ツリー全体の一覧
+                m_ulAllDirCount = 0;
+                m_ulAllFileCount = 0;
+                if (!GetDirectoryFileInfo(ref cDirectoryFileInfoFrom, m_szSrcRootDir, m_szSrcRootDir, true, true, true, cCopySet))
+                {
+                    return EndDirectoryCopy2();
+                }
+                m_ulSrcAllDirCount += m_ulAllDirCount;
+                m_ulSrcAllFileCount += m_ulAllFileCount;
+                cDirectoryFileInfoFrom.Sort();
+
+                m_ulAllDirCount = 0;
+                m_ulAllFileCount = 0;
+                if (Directory.Exists(m_szDestRootDir) && !GetDirectoryFileInfo(ref cDirectoryFileInfoTo, m_szDestRootDir, m_szDestRootDir, true, true, false, cCopySet))
+                {
+                    return EndDirectoryCopy2();
+                }
+                m_ulDestAllDirCount += m_ulAllDirCount;
+                m_ulDestAllFileCount += m_ulAllFileCount;
+                cDirectoryFileInfoTo.Sort();
+
+                // コピー先で 元のディレクトリに存在しないファイルを削除（削除するディレクトリの中は除く）
+                if (cCopySet.DeleteNoFileFrom)
+                {
+                    DispFormCopyingStatus("ファイル・ディレクトリ削除チェック中．．．");
+                    foreach (CDirectoryFileInfo cDest in cDirectoryFileInfoTo)
+                    {
+                        lp = cDirectoryFileInfoFrom.BinarySearch(cDest);
+                        if (lp < 0 || cDirectoryFileInfoFrom[lp].DirectoryFileKind != cDest.DirectoryFileKind)
+                        {
+                            cDirectoryFileInfoDel.Add(cDest);
+                        }
+                    }
+                    cDirectoryFileInfoDelDir = cDirectoryFileInfoDel.FindAll(cDel => cDel.DirectoryFileKind);
+                    cDirectoryFileInfoDel.RemoveAll(cDest => cDirectoryFileInfoDelDir.Exists(cDel => cDest.FullPathWithoutRoot.StartsWith(cDel.FullPathWithoutRoot + "\\", StringComparison.Ordinal)));
+                    nResult = cDirectoryFileInfoDel.Count;
+                    if (nResult > 0)
+                    {
+                        if (m_eQuietMode == EQuietMode.MODE1)
+                        {
+                            m_eQuietMode = EQuietMode.MODE0;
+                        }
+                        DispFormCopyingStatus("ファイル・ディレクトリ削除中．．．");
+                        for (nNode = 0; nNode < nResult; nNode++)
+                        {
+                            if (CheckStopCopy2(nNode))
+                            {
+                                return EndDirectoryCopy2();
+                            }
+                            cTo = cDirectoryFileInfoDel[nNode];
+                            if (cTo.DirectoryFileKind == true)
+                            {
+                                DispFormCopyingStatus("削除中ディレクトリ：「" + cTo.FullPath + "」", Color.Purple);
+                            }
+                            else
+                            {
+                                DispFormCopyingStatus("削除中ファイル：「" + cTo.FullPath + "」", Color.Purple);
+                            }
+                            if (bTestMode || FileDelete(cTo.FullPath, bTrashBox, szTrashBoxName))
+                            {
+                                if (cTo.DirectoryFileKind == true)
+                                {
+                                    m_cTotalCount.DeleteDirCount++;
+                                }
+                                else
+                                {
+                                    m_cTotalCount.DeleteFileCount++;
+                                    m_cTotalCount.DeleteFileSize += (ulong)cTo.FileSize;
+                                }
+                            }
+                            else if (cTo.DirectoryFileKind == true)
+                            {
+                                DispFormCopyingStatus(m_szErrorMessage + "：ディレクトリ「" + cTo.FullPath + "」", Color.Red);
+                                m_cTotalCount.ErrorDirCount++;
+                            }
+                            else
+                            {
+                                DispFormCopyingStatus(m_szErrorMessage + "：ファイル「" + cTo.FullPath + "」", Color.Red);
+                                m_cTotalCount.ErrorFileCount++;
+                                m_cTotalCount.ErrorFileSize += (ulong)cTo.FileSize;
+                            }
+                        }
+                        m_eQuietMode = eQuietMode;
+                    }
+                    else
+                    {
+                        DispFormCopyingStatus("削除するファイル・ディレクトリはありません");
+                    }
+                }
+
+                // コピー先に無いディレクトリを作成し、ファイルのコピー条件を設定する
+                DispFormCopyingStatus("ファイルコピー設定中．．．");
+                nResult = cDirectoryFileInfoFrom.Count;
+                for (nNode = 0; nNode < nResult; nNode++)
+                {
+                    if (CheckStopCopy2(nNode))
+                    {
+                        return EndDirectoryCopy2();
+                    }
+                    cFrom = cDirectoryFileInfoFrom[nNode];
+                    lp = cDirectoryFileInfoTo.BinarySearch(cFrom);
+                    if (cFrom.DirectoryFileKind == true)
+                    {
+                        if (lp < 0 || cDirectoryFileInfoTo[lp].DirectoryFileKind == false)
+                        {
+                            szDestPath = m_szDestRootDir + cFrom.FullPathWithoutRoot;
+                            DispFormCopyingStatus("Make Directory [" + szDestPath + "]", Color.Green);
+                            try
+                            {
+                                if (!bTestMode)
+                                {
+                                    Directory.CreateDirectory(szDestPath);
+                                }
+                                m_cTotalCount.MakeDirCount++;
+                            }
+                            catch (Exception ex)
+                            {
+                                DispFormCopyingStatus(ex.Message + "：ディレクトリ「" + szDestPath + "」", Color.Red);
+                                m_cTotalCount.ErrorDirCount++;
+                            }
+                        }
+                    }
+                    else if (lp < 0)
+                    {
+                        // コピー先に無いファイルは新規
+                        cFrom.RunMode = 1;
+                        cFrom.DestPath = m_szDestRootDir + cFrom.FullPathWithoutRoot.Substring(0, cFrom.FullPathWithoutRoot.Length - cFrom.FilenameExt.Length - 1);
+                    }
+                    else
+                    {
+                        // 日付の新しい物、サイズ違いは上書き（DirectoryCopy と同じ条件、秒未満は無視）
+                        cTo = cDirectoryFileInfoTo[lp];
+                        cFrom.RunMode = 2;
+                        if (cCopySet.CopyUpdateFile)
+                        {
+                            if ((Math.Abs(cFrom.LastWriteTime.Subtract(cTo.LastWriteTime).TotalSeconds) < 2.0) || (cFrom.LastWriteTime < cTo.LastWriteTime))
+                            {
+                                cFrom.RunMode = 0;
+                            }
+                        }
+                        if (cCopySet.CopySizeDifference && (cFrom.RunMode == 0) && (cFrom.FileSize != cTo.FileSize))
+                        {
+                            cFrom.RunMode = 2;
+                        }
+                        cFrom.DestPath = cTo.Dir;
+                        cFrom.DestFileSize = cTo.FileSize;
+                        cFrom.DestLastWriteTime = cTo.LastWriteTime;
+                    }
+                }
+
+                // ファイルのコピー
+                DispFormCopyingStatus("ファイルコピー開始．．．");
+                for (nNode = 0; nNode < nResult; nNode++)
+                {
+                    DispFormCopyingLabel(3, nNode.ToString() + " / " + nResult.ToString());
+                    if (CheckStopCopy2(nNode))
+                    {
+                        return EndDirectoryCopy2();
+                    }
+                    cFrom = cDirectoryFileInfoFrom[nNode];
+                    if (cFrom.DirectoryFileKind == true)
+                    {
+                        continue;
+                    }
+                    if (cFrom.RunMode == 0)
+                    {
+                        m_cTotalCount.SkipFileCount++;
+                        m_cTotalCount.SkipFileSize += (ulong)cFrom.FileSize;
+                        continue;
+                    }
+
+                    if (m_eQuietMode == EQuietMode.MODE1)
+                    {
+                        m_eQuietMode = EQuietMode.MODE0;
+                    }
+                    szSrcPath = cFrom.FullPath;
+                    szDestPath = cFrom.DestPath + "\\" + cFrom.FilenameExt;
+                    DispFormCopyingLabel(1, szSrcPath);
+
+                    // 容量チェック（ドライブ名のあるコピー先のみ）。上書きは増える分だけ
+                    szDestRoot = Path.GetPathRoot(szDestPath);
+                    lNeedSize = cFrom.FileSize - ((cFrom.RunMode == 2) ? cFrom.DestFileSize : 0);
+                    if ((szDestRoot.Substring(1) == @":\") && (lNeedSize > new DriveInfo(szDestRoot).AvailableFreeSpace))
+                    {
+                        DispFormCopyingStatus("コピー先容量不足です", Color.Red);
+                        return false;
+                    }
+
+                    if (cFrom.RunMode == 1)
+                    {
+                        DispFormCopyingStatus("新規：" + szSrcPath + "[" + cFrom.LastWriteTime.ToString("yyyy年MM月dd日 HH時mm分ss秒") + "]", Color.Green);
+                        DispFormCopyingStatus("→" + szDestPath, Color.Green);
+                    }
+                    else
+                    {
+                        DispFormCopyingStatus("上書：" + szSrcPath + "[" + cFrom.LastWriteTime.ToString("yyyy年MM月dd日 HH時mm分ss秒") + "]", Color.Blue);
+                        DispFormCopyingStatus("→" + szDestPath + "[" + cFrom.DestLastWriteTime.ToString("yyyy年MM月dd日 HH時mm分ss秒") + "]", Color.Blue);
+                    }
+
+                    nCopyResult = 0;
+                    if (!bTestMode)
+                    {
+                        // 上書きは削除（またはゴミ箱へ移動）してからコピー
+                        if ((cFrom.RunMode == 2) && !FileDelete(szDestPath, bTrashBox, szTrashBoxName))
+                        {
+                            nCopyResult = -1;
+                        }
+                        for (nApiRetryCount = 0; nCopyResult == 0; )
+                        {
+                            nCopyResult = FileCopy(szSrcPath, szDestPath, true, cCopySet.NoChangeAttrib, cCopySet.VerifyMD5 && (szSrcPath != MakeLogFilename()), m_frmCopying);
+                            if ((nCopyResult != 2) || (nApiRetryCount >= cCopySet.RetryCount))
+                            {
+                                break;
+                            }
+                            ++nApiRetryCount;
+                            DispFormCopyingStatus("Verifyエラーのためコピー再試行 (" + nApiRetryCount.ToString() + " / " + cCopySet.RetryCount.ToString() + ")", Color.Green);
+                            nCopyResult = 0;
+                        }
+                    }
+
+                    if (nCopyResult != 0)
+                    {
+                        if (GetStopCopy())
+                        {
+                            m_szErrorMessage = "中止しました";
+                            return EndDirectoryCopy2();
+                        }
+                        DispFormCopyingStatus("エラー：" + m_szErrorMessage, Color.Red);
+                        if (cCopySet.IgnoreErrorFile == false)
+                        {
+                            return false;
+                        }
+                        m_cTotalCount.ErrorFileCount++;
+                        m_cTotalCount.ErrorFileSize += (ulong)cFrom.FileSize;
+                    }
+                    else if (cFrom.RunMode == 1)
+                    {
+                        m_cTotalCount.CopyFileCount++;
+                        m_cTotalCount.CopyFileSize += (ulong)cFrom.FileSize;
+                    }
+                    else
+                    {
+                        m_cTotalCount.UpdateFileCount++;
+                        m_cTotalCount.UpdateFileSize += (ulong)cFrom.FileSize;
+                    }
+                    m_eQuietMode = eQuietMode;
+                }
+            }
+            catch (Exception ex)
+            {
+                m_szErrorMessage = "エラー：" + ex.Message + Environment.NewLine + "処理を中止します";
+            }
+            finally
+            {
+                m_eQuietMode = eQuietMode;
+            }
+            return EndDirectoryCopy2();
+        }
+
+        /// <summary>
+        /// DirectoryCopy2 の終わり：エラーがあれば表示し、エラーが無い時だけ true
+        /// </summary>
+        private bool EndDirectoryCopy2()
+        {
+            if (m_szErrorMessage.Length > 0)
+            {
+                DispFormCopyingStatus(m_szErrorMessage, Color.Red);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// DirectoryCopy2 の各項目の前：画面を更新し、一時停止中は待つ。中止なら true
+        /// </summary>
+        private bool CheckStopCopy2(int nNode)
+        {
+            System.Windows.Forms.Application.DoEvents();
+            if ((nNode % 5) == 0)
+                System.Threading.Thread.Sleep(0);
+            if (GetPauseCopy() == true)
+                RunPause();
+            if (GetStopCopy())
+            {
+                m_szErrorMessage = "中止しました";
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Lists the entries of szDirectory into cDirectoryFileInfoList. FullPath is the folder and
+        /// the name joined with a backslash; FullPathWithoutRoot is the part after szRootDir, or "\"
+        /// and the name when szRootDir is empty, so the same name on both sides of a copy compares
+        /// equal. Each entry listed is counted in m_ulAllDirCount or m_ulAllFileCount.
+        /// </summary>
+        /// <param name="blSubDir">一覧にしたディレクトリの中も一覧にする</param>
+        /// <param name="blDirectory">ディレクトリも一覧にする（コピーセットがサブディレクトリを含める時）</param>
+        /// <param name="blSource">true: コピー元（ワイルドカードと除外リストを使う）、false: コピー先（ゴミ箱ディレクトリは除く）</param>
+        private bool GetDirectoryFileInfo(ref List<CDirectoryFileInfo> cDirectoryFileInfoList, string szDirectory, string szRootDir, bool blSubDir, bool blDirectory, bool blSource, CCopySet cCopySet)
+        {
+            bool bResult = true;
+            bool bDirectory = false;
+            string szFullPath = "";
+
+            try
+            {
+                foreach (FileSystemInfo cEntry in new DirectoryInfo(szDirectory).GetFileSystemInfos())
+                {
+                    bDirectory = ((cEntry.Attributes & FileAttributes.Directory) != 0);
+                    szFullPath = szDirectory + "\\" + cEntry.Name;
+                    if (bDirectory && !(blDirectory && cCopySet.SubDir))
+                    {
+                        continue;
+                    }
+                    if (blSource)
+                    {
+                        if (CheckExclusion(cEntry.Name, bDirectory, cCopySet) || (!bDirectory && !CheckWildcard(cEntry.Name, cCopySet)))
+                        {
+                            continue;
+                        }
+                    }
+                    else if (bDirectory && (szFullPath == GetTrashBoxDir(cCopySet.TrashBoxName)))
+                    {
+                        continue;
+                    }
+
+                    CDirectoryFileInfo cInfo = new CDirectoryFileInfo();
+                    cInfo.RootDir = szRootDir;
+                    cInfo.FullPath = szFullPath;
+                    if (szRootDir.Length > 0 && szRootDir.Length <= szFullPath.Length)
+                    {
+                        cInfo.FullPathWithoutRoot = szFullPath.Substring(szRootDir.Length);
+                    }
+                    else
+                    {
+                        cInfo.FullPathWithoutRoot = "\\" + cEntry.Name;
+                    }
+                    cInfo.Dir = szDirectory;
+                    cInfo.FilenameExt = cEntry.Name;
+                    cInfo.Filenam = Path.GetFileNameWithoutExtension(cEntry.Name);
+                    cInfo.Ext = cEntry.Extension;
+                    cInfo.DirectoryFileKind = bDirectory;
+                    cInfo.Exist = true;
+                    cInfo.Attribute = cEntry.Attributes;
+                    cInfo.CreationTime = cEntry.CreationTime;
+                    cInfo.LastWriteTime = cEntry.LastWriteTime;
+                    cInfo.LastAccessTime = cEntry.LastAccessTime;
+                    cDirectoryFileInfoList.Add(cInfo);
+
+                    if (bDirectory)
+                    {
+                        m_ulAllDirCount++;
+                        if (blSubDir && !GetDirectoryFileInfo(ref cDirectoryFileInfoList, szFullPath, szRootDir, blSubDir, blDirectory, blSource, cCopySet))
+                        {
+                            bResult = false;
+                        }
+                    }
+                    else
+                    {
+                        m_ulAllFileCount++;
+                        cInfo.FileSize = ((FileInfo)cEntry).Length;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                m_szErrorMessage = ex.Message;
+                bResult = false;
+            }
+            return bResult;
+        }
+
+        /// <summary>
+        /// The trash folder of the set being copied: under its destination (USE_UNDER_TO) or under
+        /// the root of the destination's drive (USE_UNDER_ROOT); "" for the other kinds.
+        /// </summary>
+        private string GetTrashBoxDir(string szTrashBoxName)
+        {
+            string szToDir = LIBFile.CutFilenameEndBackSlash(m_cRunCopySet.ToDir);
+            string szTrashBoxDir = "";
+
+            switch (m_cRunCopySet.KindTrashBox)
+            {
+                case CCopySet.eTRASHBOXKIND.USE_UNDER_TO:
+                    szTrashBoxDir = szToDir + "\\" + szTrashBoxName;
+                    break;
+                case CCopySet.eTRASHBOXKIND.USE_UNDER_ROOT:
+                    szTrashBoxDir = LIBFile.CutFilenameEndBackSlash(Path.GetPathRoot(szToDir)) + "\\" + szTrashBoxName;
+                    break;
+            }
+            return szTrashBoxDir;
+        }
+
+        /// <summary>
+        /// Removes a file or a folder with all it holds. blTrashBox sends it to the Windows recycle
+        /// bin; a trash box name moves it into the set's trash folder, where a same-named entry is
+        /// deleted first (TrashBoxDelete) or overwritten (TrashBoxOverWrite), and is otherwise an
+        /// error; with neither it is deleted. Returns false with m_szErrorMessage on failure.
+        /// </summary>
+        private bool FileDelete(string szPath, bool blTrashBox, string szTrashBoxName)
+        {
+            bool bResult = true;
+            bool bDirectory = Directory.Exists(szPath);
+            string szTrashBoxDir = "";
+            string szTrashPath = "";
+
+            try
+            {
+                if (blTrashBox)
+                {
+                    if (bDirectory)
+                    {
+                        Microsoft.VisualBasic.FileIO.FileSystem.DeleteDirectory(szPath, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);
+                    }
+                    else
+                    {
+                        Microsoft.VisualBasic.FileIO.FileSystem.DeleteFile(szPath, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);
+                    }
+                }
+                else if (szTrashBoxName.Length > 0)
+                {
+                    szTrashBoxDir = GetTrashBoxDir(szTrashBoxName);
+                    szTrashPath = szTrashBoxDir + "\\" + Path.GetFileName(szPath);
+                    Directory.CreateDirectory(szTrashBoxDir);
+                    if (File.Exists(szTrashPath) || Directory.Exists(szTrashPath))
+                    {
+                        if (m_cRunCopySet.TrashBoxDelete)
+                        {
+                            bResult = FileDelete(szTrashPath, false, "");
+                        }
+                        else if (m_cRunCopySet.TrashBoxOverWrite)
+                        {
+                            if (bDirectory)
+                            {
+                                Microsoft.VisualBasic.FileIO.FileSystem.MoveDirectory(szPath, szTrashPath, true);
+                            }
+                            else
+                            {
+                                Microsoft.VisualBasic.FileIO.FileSystem.MoveFile(szPath, szTrashPath, true);
+                            }
+                            return true;
+                        }
+                        else
+                        {
+                            m_szErrorMessage = "ゴミ箱に同じ名前があります";
+                            return false;
+                        }
+                    }
+                    if (bResult && bDirectory)
+                    {
+                        Directory.Move(szPath, szTrashPath);
+                    }
+                    else if (bResult)
+                    {
+                        File.Move(szPath, szTrashPath);
+                    }
+                }
+                else if (bDirectory)
+                {
+                    Directory.Delete(szPath, true);
+                }
+                else
+                {
+                    File.SetAttributes(szPath, FileAttributes.Normal);
+                    File.Delete(szPath);
+                }
+            }
+            catch (Exception ex)
+            {
+                m_szErrorMessage = ex.Message;
+                bResult = false;
+            }
+            return bResult;
+        }
+
+        /// <summary>
+        /// Copies a file in CopyBufferSize blocks, showing the progress and following pause and
+        /// stop, and gives the copy the source's write time. With blVerifyMD5 the MD5 of both files
+        /// must match. blNoChangeAttrib leaves the copy's attributes as made; otherwise it takes the
+        /// source's. A copy that does not succeed is removed.
+        /// </summary>
+        /// <returns>0: 成功、1: 中止、2: MD5 不一致、-1: その他のエラー（m_szErrorMessage に理由）</returns>
+        private int FileCopy(string szSrcPath, string szDestPath, bool blOverWrite, bool blNoChangeAttrib, bool blVerifyMD5, FrmCopyingForm frmProgress)
+        {
+            int iResult = 0;
+            int iRead = 0;
+            long lDone = 0;
+            bool bCreated = false;
+            FileInfo cSrcInfo = new FileInfo(szSrcPath);
+            byte[] abyBuffer = new byte[m_cCopySetFile.CopyBufferSize];
+
+            try
+            {
+                using (FileStream fsSrc = new FileStream(szSrcPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (FileStream fsDest = new FileStream(szDestPath, blOverWrite ? FileMode.Create : FileMode.CreateNew, FileAccess.Write))
+                {
+                    bCreated = true;
+                    while ((iRead = fsSrc.Read(abyBuffer, 0, abyBuffer.Length)) > 0)
+                    {
+                        fsDest.Write(abyBuffer, 0, iRead);
+                        lDone += iRead;
+                        if (frmProgress != null)
+                        {
+                            frmProgress.SetCopyingProgress(lDone, fsSrc.Length);
+                        }
+                        System.Windows.Forms.Application.DoEvents();
+                        if (GetPauseCopy() == true)
+                            RunPause();
+                        if (GetStopCopy())
+                        {
+                            m_szErrorMessage = "中止しました";
+                            iResult = 1;
+                            break;
+                        }
+                    }
+                }
+                if (iResult == 0)
+                {
+                    File.SetLastWriteTime(szDestPath, cSrcInfo.LastWriteTime);
+                    if (blVerifyMD5 && (CalcMD5(szSrcPath) != CalcMD5(szDestPath)))
+                    {
+                        m_szErrorMessage = "MD5が一致しません";
+                        iResult = 2;
+                    }
+                    else if (!blNoChangeAttrib)
+                    {
+                        File.SetAttributes(szDestPath, cSrcInfo.Attributes);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                m_szErrorMessage = ex.Message;
+                iResult = -1;
+            }
+
+            if (iResult != 0 && bCreated)
+            {
+                try
+                {
+                    File.SetAttributes(szDestPath, FileAttributes.Normal);
+                    File.Delete(szDestPath);
+                }
+                catch
+                {
+                }
+            }
+            return iResult;
+        }
+
+        /// <summary>
+        /// ファイルの MD5 を MD5_CALC_DIV_BYTE ずつ読んで求める
+        /// </summary>
+        private string CalcMD5(string szPath)
+        {
+            int iRead = 0;
+            byte[] abyBuffer = new byte[MD5_CALC_DIV_BYTE];
+
+            using (MD5 cMD5 = MD5.Create())
+            using (FileStream fsFile = new FileStream(szPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                while ((iRead = fsFile.Read(abyBuffer, 0, abyBuffer.Length)) > 0)
+                {
+                    cMD5.TransformBlock(abyBuffer, 0, iRead, null, 0);
+                    System.Windows.Forms.Application.DoEvents();
+                }
+                cMD5.TransformFinalBlock(abyBuffer, 0, 0);
+                return BitConverter.ToString(cMD5.Hash);
+            }
         }
     }
 }

@@ -404,7 +404,7 @@ namespace CopyDirectory
                 txtTrashBoxName.Enabled = false;
                 checkTrashBoxDelete.Enabled = false;
                 checkTrashBoxOverWrite.Enabled = false;
-                m_cCurCopySet.KindTrashBox = nsCCopySet.CCopySet.eTRASHBOXKIND.NONUSE;
+                m_cCurCopySet.KindTrashBox = nsCCopySet.CCopySet.eTRASHBOXKIND.NOUSE;
             } else {
                 txtTrashBoxName.Enabled = true;
                 checkTrashBoxDelete.Enabled = true;
@@ -416,7 +416,7 @@ namespace CopyDirectory
         {
             if (radioTrashBoxUseWindows.Checked) {
                 txtTrashBoxName.Enabled = false;
-                m_cCurCopySet.KindTrashBox = nsCCopySet.CCopySet.eTRASHBOXKIND.WINDOWSTRASHBOX;
+                m_cCurCopySet.KindTrashBox = nsCCopySet.CCopySet.eTRASHBOXKIND.USE_WINDOWS;
             } else {
                 txtTrashBoxName.Enabled = true;
             }
@@ -424,16 +424,15 @@ namespace CopyDirectory
 
         private void radioTrashBoxUnderTo_CheckedChanged(System.Object eventSender, System.EventArgs eventArgs)
         {
-            // This handler tests radioTrashBoxUseWindows, not radioTrashBoxUnderTo.
-            if (radioTrashBoxUseWindows.Checked) {
-                m_cCurCopySet.KindTrashBox = nsCCopySet.CCopySet.eTRASHBOXKIND.UNDERTO;
+            if (radioTrashBoxUnderTo.Checked) {
+                m_cCurCopySet.KindTrashBox = nsCCopySet.CCopySet.eTRASHBOXKIND.USE_UNDER_TO;
             }
         }
 
         private void radioTrashBoxUnderRoot_CheckedChanged(System.Object eventSender, System.EventArgs eventArgs)
         {
             if (radioTrashBoxUnderRoot.Checked) {
-                m_cCurCopySet.KindTrashBox = nsCCopySet.CCopySet.eTRASHBOXKIND.UNDERROOT;
+                m_cCurCopySet.KindTrashBox = nsCCopySet.CCopySet.eTRASHBOXKIND.USE_UNDER_ROOT;
             }
         }
 
@@ -646,6 +645,9 @@ namespace CopyDirectory
                 m_cTotalCount.ErrorDirCount = 0;
                 m_cTotalCount.ErrorFileCount = 0;
                 m_cTotalCount.ErrorFileSize = 0;
+                m_cTotalCount.MakeDirCount = 0;
+                m_cTotalCount.SkipFileCount = 0;
+                m_cTotalCount.SkipFileSize = 0;
 
                 StartTime = DateTime.Now;
 
@@ -677,8 +679,8 @@ namespace CopyDirectory
             for (iLoop = 0; iLoop < iMax; iLoop++) {
                 // The match is an exact, case-sensitive string comparison. Every matching set
                 // runs, in file order. If nothing matches, only the header and zero totals are
-                // shown.
-                if (szKeyword == m_cCopySetFile.CopySet[iLoop].Keyword) {
+                // shown. A null keyword runs the selected sets (grid rows counted from 1).
+                if ((szKeyword == null) ? m_cCopySetFile.Selected.Contains(iLoop + 1) : (szKeyword == m_cCopySetFile.CopySet[iLoop].Keyword)) {
                     cCopySet.CopyFrom(m_cCopySetFile.CopySet[iLoop]);
 
                     // The timestamp is written to the file before copying starts, so it is
@@ -694,6 +696,7 @@ namespace CopyDirectory
                     // These root fields are set per set before the copy methods run.
                     m_szSrcRootDir = cCopySet.FromDir;
                     m_szDestRootDir = cCopySet.ToDir;
+                    m_cRunCopySet.CopyFrom(cCopySet);
 
                     switch (m_iCopyMethodNumber) {
                         case 0:
@@ -797,6 +800,12 @@ namespace CopyDirectory
 
             // 個別のコピーが中止されても処理全体はTrueを返す
             return blCopyOK;
+        }
+
+        // 選択されたコピーセットのコピーを行う
+        private bool RunCopySelectedCopyset()
+        {
+            return RunCopyKeywordCopyset(null);
         }
 
         // ワイルドカードに一致するか検査する

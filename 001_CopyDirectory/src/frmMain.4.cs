@@ -287,6 +287,7 @@ namespace CopyDirectory
 						// runs.
 						this.m_szSrcRootDir = m_cCurCopySet.FromDir;
 						this.m_szDestRootDir = m_cCurCopySet.ToDir;
+						this.m_cRunCopySet.CopyFrom( m_cCurCopySet );
 
 						switch( this.m_iCopyMethodNumber )
 						{
@@ -894,6 +895,17 @@ namespace CopyDirectory
 			if( disposing && ( components != null ) )
 			{
 				components.Dispose();
+			}
+			if( disposing && ( this.m_frmCopying != null ) )
+			{
+				this.m_frmCopying.Dispose();
+			}
+			// ログファイルのスレッドを終了し、残りを書き込む
+			if( this.m_cLogFile != null )
+			{
+				this.m_cLogFile.Close();
+				this.m_cLogFile.FlushLog();
+				this.m_cLogFile = null;
 			}
 			base.Dispose( disposing );
 		}

@@ -6,13 +6,13 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 
-using CCopySet;
+using nsCCopySet;
 using C1.Win.C1FlexGrid;
-using SDJINIFile;
-using SELTALIAWin32API;
-using ZenroVex;
-using SELTALIAMath;
-using ValleTec;
+using nsSDJINIFile;
+using nsSELTALIAWin32API;
+using nsZenroVex;
+using nsSELTALIAMath;
+using nsValleTec;
 
 namespace CopyDirectory
 {

@@ -135,6 +135,9 @@ namespace CopyDirectory
 		private EQuietMode m_eQuietMode = EQuietMode.MODE0; 
 		private bool m_blWriteLogFile = false;
 		private bool m_blStartShutdown = false;
+		private CLogFile m_cLogFile = null;								// ログファイル（ログファイル書込の時に作成）
+		private CCopySet m_cRunCopySet = new CCopySet();				// コピー中のコピーセット（ゴミ箱の場所に使う）
+		private const string LOGFILE_DATEFORMAT = "yyyyMMdd";			// ログファイル名の日付
 
 		/// <summary>
 		/// 画面のコンストラクタ
@@ -828,23 +831,23 @@ namespace CopyDirectory
 					CopySet.Keyword = txtKeyword.Text;
 					if (radioTrashBoxNonUse.Checked) 
 					{
-						CopySet.KindTrashBox = CCopySet.eTRASHBOXKIND.NONE;
+						CopySet.KindTrashBox = CCopySet.eTRASHBOXKIND.NOUSE;
 					} 
 					else if (radioTrashBoxUseWindows.Checked) 
 					{
-						CopySet.KindTrashBox = CCopySet.eTRASHBOXKIND.WINDOWS;
+						CopySet.KindTrashBox = CCopySet.eTRASHBOXKIND.USE_WINDOWS;
 					} 
 					else if (radioTrashBoxUnderTo.Checked) 
 					{
-						CopySet.KindTrashBox = CCopySet.eTRASHBOXKIND.TODIR;
+						CopySet.KindTrashBox = CCopySet.eTRASHBOXKIND.USE_UNDER_TO;
 					} 
 					else if (radioTrashBoxUnderRoot.Checked) 
 					{
-						CopySet.KindTrashBox = CCopySet.eTRASHBOXKIND.SYSTEMROOT;
+						CopySet.KindTrashBox = CCopySet.eTRASHBOXKIND.USE_UNDER_ROOT;
 					} 
 					else 
 					{
-						CopySet.KindTrashBox = CCopySet.eTRASHBOXKIND.NONE;
+						CopySet.KindTrashBox = CCopySet.eTRASHBOXKIND.NOUSE;
 					}
 				}
 				if (blCheck) 
@@ -1025,19 +1028,19 @@ namespace CopyDirectory
 			txtTo.Text = CopySet.ToDir;
 
 			txtKeyword.Text = CopySet.Keyword;
-			if (CopySet.KindTrashBox == CCopySet.eTRASHBOXKIND.NONE) 
+			if (CopySet.KindTrashBox == CCopySet.eTRASHBOXKIND.NOUSE) 
 			{
 				radioTrashBoxNonUse.Checked = true;
 			} 
-			else if (CopySet.KindTrashBox == CCopySet.eTRASHBOXKIND.WINDOWS) 
+			else if (CopySet.KindTrashBox == CCopySet.eTRASHBOXKIND.USE_WINDOWS) 
 			{
 				radioTrashBoxUseWindows.Checked = true;
 			} 
-			else if (CopySet.KindTrashBox == CCopySet.eTRASHBOXKIND.TODIR) 
+			else if (CopySet.KindTrashBox == CCopySet.eTRASHBOXKIND.USE_UNDER_TO) 
 			{
 				radioTrashBoxUnderTo.Checked = true;
 			} 
-			else if (CopySet.KindTrashBox == CCopySet.eTRASHBOXKIND.SYSTEMROOT) 
+			else if (CopySet.KindTrashBox == CCopySet.eTRASHBOXKIND.USE_UNDER_ROOT) 
 			{
 				radioTrashBoxUnderRoot.Checked = true;
 			} 
@@ -1232,6 +1235,134 @@ namespace CopyDirectory
 			// every control changed go through this method.
 			btnStart.Enabled = blEnabled;
 			EnabledMain(blEnabled);
+		}
+
+		//====================================================================
+		/// <summary>
+		/// メッセージを表示する
+		/// </summary>
+		//====================================================================
+		private void DispMessage(string szMessage) 
+		{
+			MessageBox.Show(this, szMessage, "CopyDirectory");
+		}
+
+		//====================================================================
+		/// <summary>
+		/// メインフォーム上のコントロールのEnable設定（開始ボタンと終了ボタンを除く）
+		/// 開始ボタンはコピー中は一時停止に、終了ボタンは中止に使う
+		/// </summary>
+		//====================================================================
+		private void EnabledMain(bool blEnabled) 
+		{
+			foreach (Control cControl in this.Controls) 
+			{
+				if (cControl != btnStart && cControl != btnEnd) 
+				{
+					cControl.Enabled = blEnabled;
+				}
+			}
+		}
+
+		//====================================================================
+		/// <summary>
+		/// コピー状況画面を表示・非表示する（初回に作成する）
+		/// </summary>
+		//====================================================================
+		private void DispFormCopying(bool blDisp) 
+		{
+			if (m_frmCopying == null) 
+			{
+				m_frmCopying = new frmCopying();
+				if ((m_cCopySetFile.CopyingWindowWidth > 0) && (m_cCopySetFile.CopyingWindowHeight > 0)) 
+				{
+					m_frmCopying.Width = m_cCopySetFile.CopyingWindowWidth;
+					m_frmCopying.Height = m_cCopySetFile.CopyingWindowHeight;
+				}
+				m_frmCopying.ButtonStop += new EventHandler(frmCopying_ButtonStop);
+				m_frmCopying.ButtonPause += new EventHandler(frmCopying_ButtonPause);
+				m_frmCopying.AutoCloseChanged += new EventHandler(frmCopying_AutoCloseChanged);
+			}
+			m_frmCopying.AutoClose = m_cCopySetFile.CloseCopyingWindow;
+			if (blDisp) 
+			{
+				m_frmCopying.Show();
+				m_frmCopying.Activate();
+			} 
+			else 
+			{
+				m_frmCopying.Hide();
+			}
+		}
+
+		//====================================================================
+		/// <summary>
+		/// コピー状況画面の『自動で閉じる』をコピーセットファイルに反映する
+		/// </summary>
+		//====================================================================
+		private void frmCopying_AutoCloseChanged(object sender, EventArgs e) 
+		{
+			m_cCopySetFile.CloseCopyingWindow = m_frmCopying.AutoClose;
+		}
+
+		//====================================================================
+		/// <summary>
+		/// コピー状況画面のラベル（1～3）に表示する
+		/// </summary>
+		//====================================================================
+		private void DispFormCopyingLabel(int iIndex, string szLabel) 
+		{
+			if (m_frmCopying != null) 
+			{
+				m_frmCopying.DispLabel(iIndex, szLabel);
+			}
+		}
+
+		//====================================================================
+		/// <summary>
+		/// コピー状況画面に1行表示する
+		/// </summary>
+		//====================================================================
+		private void DispFormCopyingStatus(string szStatus) 
+		{
+			DispFormCopyingStatus(szStatus, Color.Black);
+		}
+
+		//====================================================================
+		/// <summary>
+		/// コピー状況画面に色付きで1行表示し、ログファイル書込の時はログファイルにも書く
+		/// 表示するのは m_eQuietMode が MODE0 の時だけ
+		/// </summary>
+		//====================================================================
+		private void DispFormCopyingStatus(string szStatus, Color colColor) 
+		{
+			if (m_eQuietMode == EQuietMode.MODE0) 
+			{
+				if (m_frmCopying != null) 
+				{
+					m_frmCopying.AddStatus(szStatus, colColor);
+				}
+				if (m_blWriteLogFile) 
+				{
+					if (m_cLogFile == null) 
+					{
+						m_cLogFile = new CLogFile();
+						m_cLogFile.Path = m_szExePath;
+					}
+					m_cLogFile.Filename = DateTime.Now.ToString(LOGFILE_DATEFORMAT);
+					m_cLogFile.Add(szStatus, true, false, true);
+				}
+			}
+		}
+
+		//====================================================================
+		/// <summary>
+		/// 今日のログファイルのフルパス
+		/// </summary>
+		//====================================================================
+		private string MakeLogFilename() 
+		{
+			return m_szExePath + "\\" + "Log" + DateTime.Now.ToString(LOGFILE_DATEFORMAT) + ".log";
 		}
 	}
 }
