@@ -36,14 +36,14 @@ namespace nsZenroVex
         }
 
         /// <summary>
-        /// ファイル名（パスを含まない名前）が使えるか検査します。
+        /// ファイル名（パスを含まない名前）に使えない文字が無いか検査します。空の名前は検査しません。
         /// </summary>
         /// <returns>使える場合は ""、使えない場合はその理由</returns>
         public static string CheckFilenameString(string szFilename)
         {
-            if (szFilename == null || szFilename.Trim().Length == 0)
+            if (szFilename == null)
             {
-                return "ファイル名がありません";
+                return "";
             }
             foreach (char cData in szFilename)
             {

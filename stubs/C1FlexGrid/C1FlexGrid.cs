@@ -73,14 +73,11 @@ namespace C1.Win.C1FlexGrid
 
     public class Row
     {
-        private C1FlexGrid m_cGrid;
-        private int m_iIndex;
-        private CellStyle m_cStyle;
+        private DataGridViewRow m_cRow;
 
-        internal Row(C1FlexGrid cGrid, int iIndex)
+        internal Row(DataGridViewRow cRow)
         {
-            m_cGrid = cGrid;
-            m_iIndex = iIndex;
+            m_cRow = cRow;
         }
 
         /// <summary>
@@ -88,18 +85,11 @@ namespace C1.Win.C1FlexGrid
         /// </summary>
         public CellStyle Style
         {
-            get { return m_cStyle; }
+            get { return (CellStyle)m_cRow.Tag; }
             set
             {
-                m_cStyle = value;
-                if (m_iIndex == 0)
-                {
-                    m_cGrid.ColumnHeadersDefaultCellStyle.BackColor = value.BackColor;
-                }
-                else
-                {
-                    m_cGrid.BaseRows[m_iIndex - 1].DefaultCellStyle.BackColor = value.BackColor;
-                }
+                m_cRow.Tag = value;
+                m_cRow.DefaultCellStyle.BackColor = value.BackColor;
             }
         }
     }
@@ -133,9 +123,12 @@ namespace C1.Win.C1FlexGrid
             set { m_cGrid.RowTemplate.Height = value; }
         }
 
+        /// <summary>
+        /// A row below the fixed header row (1 and up).
+        /// </summary>
         public Row this[int iIndex]
         {
-            get { return new Row(m_cGrid, iIndex); }
+            get { return new Row(m_cGrid.BaseRows[iIndex - Fixed]); }
         }
     }
 

@@ -16,8 +16,9 @@ namespace CopyDirectory.Tests
     /// Drives the real frmMain in this process. The program's folder (Application.StartupPath,
     /// here the test host's) is pointed at a temp folder, where CopyDir_System.ini names the
     /// copy-set file, and the system ini is read again from there, as the constructor does.
-    /// Modal dialogs that open while a control is clicked are handed to OnDialog (by default
-    /// answered with Answer) and their texts collected in Messages.
+    /// Message boxes that open while a control is clicked are answered with Answer, other modal
+    /// dialogs are handed to OnDialog (by default their OK button is pressed), and the texts are
+    /// collected in Messages.
     /// </summary>
     public sealed class MainWindow : IDisposable
     {
@@ -42,9 +43,17 @@ namespace CopyDirectory.Tests
             Form = new frmMain(ref aszArgs);
             Set("m_szExePath", Dir.Path);
             Call("LoadSystemIniFile");
-            OnDialog = frmDialog => frmDialog.DialogResult = Answer;
+            OnDialog = AnswerDialog;
             Form.Show();
             Application.DoEvents();
+        }
+
+        /// <summary>
+        /// A file or folder dialog is answered by its OK button, which takes the name it opened on.
+        /// </summary>
+        private void AnswerDialog(Form frmDialog)
+        {
+            ((Button)frmDialog.AcceptButton).PerformClick();
         }
 
         public string SetFile
@@ -95,6 +104,40 @@ namespace CopyDirectory.Tests
             throw new MissingMethodException(szName);
         }
 
+        public static T Field<T>(object objOwner, string szName)
+        {
+            return (T)objOwner.GetType().GetField(szName, ANY).GetValue(objOwner);
+        }
+
+        public C1.Win.C1FlexGrid.C1FlexGrid Grid
+        {
+            get { return Get<C1.Win.C1FlexGrid.C1FlexGrid>("gridCopySet"); }
+        }
+
+        /// <summary>
+        /// Double-clicks a grid row: the click makes it current, then the grid raises DoubleClick.
+        /// </summary>
+        public void DoubleClickRow(int iRow)
+        {
+            Grid.Select(iRow, 1, false);
+            WhileDialogs(() => typeof(Control).GetMethod("OnDoubleClick", ANY).Invoke(Grid, new object[] { EventArgs.Empty }));
+        }
+
+        /// <summary>
+        /// The copy-set file as it is on disk now.
+        /// </summary>
+        public CCopySetFile ReadSetFile()
+        {
+            CCopySetFile cFile = new CCopySetFile();
+            Assert.True(cFile.ReadCopySetFile(SetFile));
+            return cFile;
+        }
+
+        public string[] FromDirs()
+        {
+            return ReadSetFile().CopySet.Select(cSet => cSet.FromDir).ToArray();
+        }
+
         public string Text(string szControl)
         {
             return Get<Control>(szControl).Text;
@@ -142,6 +185,7 @@ namespace CopyDirectory.Tests
         /// </summary>
         public void WhileDialogs(Action actRun)
         {
+            HashSet<Form> afrmAnswered = new HashSet<Form>();
             using (Timer tmDialog = new Timer())
             {
                 tmDialog.Interval = 20;
@@ -149,11 +193,19 @@ namespace CopyDirectory.Tests
                 {
                     foreach (Form frmOpen in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        if (frmOpen.Modal && frmOpen.Visible && frmOpen.DialogResult == DialogResult.None)
+                        if (frmOpen.Modal && frmOpen.Visible && afrmAnswered.Add(frmOpen))
                         {
                             FieldInfo cText = frmOpen.GetType().GetField("msgbox_text", ANY);
-                            Messages.Add((cText != null) ? (string)cText.GetValue(frmOpen) : frmOpen.Text);
-                            OnDialog(frmOpen);
+                            if (cText != null)
+                            {
+                                Messages.Add((string)cText.GetValue(frmOpen));
+                                frmOpen.DialogResult = Answer;
+                            }
+                            else
+                            {
+                                Messages.Add(frmOpen.Text);
+                                OnDialog(frmOpen);
+                            }
                         }
                     }
                 };

@@ -71,7 +71,7 @@ namespace CopyDirectory.Tests
             Assert.Equal("", LIBFile.CheckFilenameString("TrashBox"));
             Assert.NotEqual("", LIBFile.CheckFilenameString(@"Trash\Box"));
             Assert.NotEqual("", LIBFile.CheckFilenameString("a?b"));
-            Assert.NotEqual("", LIBFile.CheckFilenameString(" "));
+            Assert.Equal("", LIBFile.CheckFilenameString(""));
 
             Assert.Equal(@"C:\Data", LIBFile.CutFilenameEndBackSlash(@"C:\Data\\"));
             Assert.Equal("C:", LIBFile.CutFilenameEndBackSlash(@"C:\"));
