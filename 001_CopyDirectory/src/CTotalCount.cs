@@ -6,7 +6,6 @@ namespace CopyDirectory
 	public class CTotalCount
 	{
 		public ulong MakeDirCount { get; set; }		// 新規作成ディレクトリ数
-		public ulong CopyDirCount { get; set; }		// コピーディレクトリ数
 		public ulong CopyFileCount { get; set; }	// コピーファイル数
 		public ulong CopyFileSize { get; set; }		// コピーファイルサイズ
 		public ulong UpdateFileCount { get; set; }	// 上書きファイル数
@@ -19,5 +18,14 @@ namespace CopyDirectory
 		public ulong ErrorFileSize { get; set; }	// エラーファイルサイズ
 		public ulong SkipFileCount { get; set; }	// スキップファイル数
 		public ulong SkipFileSize { get; set; }		// スキップファイルサイズ
+
+		/// <summary>
+		/// コピー（新規作成）したディレクトリ数：MakeDirCount の別名
+		/// </summary>
+		public ulong CopyDirCount
+		{
+			get { return MakeDirCount; }
+			set { MakeDirCount = value; }
+		}
 	}
 }

@@ -770,7 +770,8 @@ namespace CopyDirectory
             cDirectoryFileInfoDel.Clear();
             cDirectoryFileInfoDel.TrimExcess();
 
-            if (bRet == false)
+            // A stopped copy is not a finished one.
+            if (bRet == false || GetStopCopy())
             {
                 bResult = false;
             }

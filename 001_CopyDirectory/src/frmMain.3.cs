@@ -645,7 +645,6 @@ namespace CopyDirectory
                 m_cTotalCount.ErrorDirCount = 0;
                 m_cTotalCount.ErrorFileCount = 0;
                 m_cTotalCount.ErrorFileSize = 0;
-                m_cTotalCount.MakeDirCount = 0;
                 m_cTotalCount.SkipFileCount = 0;
                 m_cTotalCount.SkipFileSize = 0;
 

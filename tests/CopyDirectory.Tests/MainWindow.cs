@@ -138,6 +138,24 @@ namespace CopyDirectory.Tests
             return ReadSetFile().CopySet.Select(cSet => cSet.FromDir).ToArray();
         }
 
+        /// <summary>
+        /// The lines of the progress window.
+        /// </summary>
+        public string Status()
+        {
+            return Field<RichTextBox>(Get<frmCopying>("m_frmCopying"), "txtStatus").Text;
+        }
+
+        /// <summary>
+        /// A count of the last run's summary, e.g. Count("コピーファイル数").
+        /// </summary>
+        public int Count(string szLabel)
+        {
+            System.Text.RegularExpressions.Match mtCount = System.Text.RegularExpressions.Regex.Match(Status(), szLabel + " = ([0-9,]+) ");
+            Assert.True(mtCount.Success, szLabel);
+            return int.Parse(mtCount.Groups[1].Value.Replace(",", ""));
+        }
+
         public string Text(string szControl)
         {
             return Get<Control>(szControl).Text;

@@ -28,6 +28,25 @@ namespace CopyDirectory.Tests
             return szFile;
         }
 
+        /// <summary>
+        /// The folders and files under a folder as "relative path" lines, a file with its text.
+        /// </summary>
+        public static string[] Tree(string szRoot)
+        {
+            if (!Directory.Exists(szRoot))
+            {
+                return new string[0];
+            }
+            string[] aszEntry = Directory.GetFileSystemEntries(szRoot, "*", SearchOption.AllDirectories);
+            for (int i = 0; i < aszEntry.Length; i++)
+            {
+                string szName = aszEntry[i].Substring(szRoot.Length + 1);
+                aszEntry[i] = File.Exists(aszEntry[i]) ? szName + "=" + File.ReadAllText(aszEntry[i]) : szName + "/";
+            }
+            Array.Sort(aszEntry, StringComparer.Ordinal);
+            return aszEntry;
+        }
+
         public void Dispose()
         {
             try
