@@ -329,7 +329,7 @@ namespace C1.Win.C1FlexGrid
         /// <summary>
         /// Cell text; row 0 holds the column captions.
         /// </summary>
-        public object this[int iRow, int iCol]
+        public new object this[int iRow, int iCol]
         {
             get { return (iRow == 0) ? Columns[iCol].HeaderText : base.Rows[iRow - 1].Cells[iCol].Value; }
             set
