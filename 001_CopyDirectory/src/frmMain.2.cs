@@ -1234,7 +1234,7 @@ namespace CopyDirectory
                     szTrashBoxDir = szToDir + "\\" + szTrashBoxName;
                     break;
                 case CCopySet.eTRASHBOXKIND.USE_UNDER_ROOT:
-                    szTrashBoxDir = LIBFile.CutFilenameEndBackSlash(Path.GetPathRoot(szToDir)) + "\\" + szTrashBoxName;
+                    szTrashBoxDir = Path.Combine(Path.GetPathRoot(szToDir), szTrashBoxName);
                     break;
             }
             return szTrashBoxDir;
