@@ -270,9 +270,15 @@ namespace CopyDirectory
                                     DispFormCopyingStatus("削除中ファイル：「" + szDestPath + "」", Color.Purple);
                                 }
 
-                                // Deletion runs even when test mode is checked, because this phase
-                                // does not test checkTestMode.
-                                bResult2 = FileDelete(szDestPath, bTrashBox3, szTrashBoxName3);
+                                // テストモードでは削除せず、削除したものとして数える
+                                if (checkTestMode.Checked != true)
+                                {
+                                    bResult2 = FileDelete(szDestPath, bTrashBox3, szTrashBoxName3);
+                                }
+                                else
+                                {
+                                    bResult2 = true;
+                                }
                                 if (bResult2 == true)
                                 {
                                     if (cDirectoryFileInfoDel[nNode].DirectoryFileKind == true)
@@ -446,7 +452,7 @@ namespace CopyDirectory
                                 // 同一時刻で サイズ変更ありならば
                                 if (cCopySet.CopySizeDifference)
                                 {
-                                    if (cDirectoryFileInfoFrom[nNode].RunMode == 0)
+                                    if ((cDirectoryFileInfoFrom[nNode].RunMode == 0) && (Math.Abs(cDirectoryFileInfoFrom[nNode].LastWriteTime.Subtract(cDirectoryFileInfoTo[nDestNode].LastWriteTime).TotalSeconds) < 2.0))
                                     {
                                         if (cDirectoryFileInfoFrom[nNode].FileSize != cDirectoryFileInfoTo[nDestNode].FileSize)
                                         {
@@ -976,7 +982,7 @@ namespace CopyDirectory
                     }
                     else
                     {
-                        // 日付の新しい物、サイズ違いは上書き（DirectoryCopy と同じ条件、秒未満は無視）
+                        // 日付の新しい物、同一時刻でサイズ違いの物は上書き（DirectoryCopy と同じ条件、秒未満は無視）
                         cTo = cDirectoryFileInfoTo[lp];
                         cFrom.RunMode = 2;
                         if (cCopySet.CopyUpdateFile)
@@ -986,7 +992,7 @@ namespace CopyDirectory
                                 cFrom.RunMode = 0;
                             }
                         }
-                        if (cCopySet.CopySizeDifference && (cFrom.RunMode == 0) && (cFrom.FileSize != cTo.FileSize))
+                        if (cCopySet.CopySizeDifference && (cFrom.RunMode == 0) && (cFrom.FileSize != cTo.FileSize) && (Math.Abs(cFrom.LastWriteTime.Subtract(cTo.LastWriteTime).TotalSeconds) < 2.0))
                         {
                             cFrom.RunMode = 2;
                         }

@@ -44,22 +44,22 @@ namespace CopyDirectory
 				//コピーパスにディレクトリのかぶりチェック
 				if( isContinue == true )
 				{
-					szMsg = cWkCurCopySet.FromDir;
+					szMsg = cWkCurCopySet.FromDir.Replace( '/', '\\' );
 					if( LIBString.Right( szMsg, (int)1 ) != "\\" )
 					{
 						szMsg = szMsg + "\\";
 					}
-					szWk = cWkCurCopySet.ToDir;
+					szWk = cWkCurCopySet.ToDir.Replace( '/', '\\' );
 					if( LIBString.Right( szWk, (int)1 ) != "\\" )
 					{
 						szWk = szWk + "\\";
 					}
 					// Both paths end in a backslash, so "C:\Data" does not match "C:\Data2\". With
 					// FromDir "C:\Data" and ToDir "C:\Data\Backup", "C:\Data\Backup\" contains
-					// "C:\Data\" and the copy is refused. A destination equal to the source is
-					// refused too. The test looks for the source anywhere in the destination, not
-					// only at its start.
-					if( szWk.IndexOf( szMsg ) >= 0 )
+					// "C:\Data\" and the copy is refused, and so is the other way round (the
+					// destination a parent of the source). A destination equal to the source is
+					// refused too. Slashes count as backslashes and letter case is ignored.
+					if( ( szWk.IndexOf( szMsg, StringComparison.OrdinalIgnoreCase ) >= 0 ) || ( szMsg.IndexOf( szWk, StringComparison.OrdinalIgnoreCase ) >= 0 ) )
 					{
 						szMsg = "ディレクトリが重なっています。コピーできません。";
 						MessageBox.Show( this, szMsg, "CopyDirectory" );
@@ -381,9 +381,9 @@ namespace CopyDirectory
 				this.m_blRunningCopy = false;
 				this.EnabledMain( true );
 
-				// The after-copy process runs only when the copy was not stopped. If
+				// The after-copy process runs only when a copy ran and was not stopped. If
 				// StartEndProcess returns true, the form closes and nothing else runs.
-				if( ( this.GetStopCopy() == false ) && ( this.checkAfterCopy.Checked == true ) )
+				if( ( isContinue == true ) && ( this.GetStopCopy() == false ) && ( this.checkAfterCopy.Checked == true ) )
 				{
 					if( this.StartEndProcess() == true )
 					{
@@ -510,6 +510,7 @@ namespace CopyDirectory
 		private void btnDeleteCopySet_Click(object sender, System.EventArgs e)
 		{
 			int		i = -1;
+			int		iSel = 0;
 			DialogResult eRtn = DialogResult.No;
 
 
@@ -524,10 +525,17 @@ namespace CopyDirectory
 				if( eRtn == DialogResult.Yes )
 				{
 					// The record and its entry in the selection are removed together. Rows after
-					// it still keep their old numbers in the selection list.
+					// it move up one number in the selection list too.
 					this.m_cCopySetFile.RemoveAt( (int)i );
 
 					this.m_cCopySetFile.RemoveSelected( i + 1 );
+					for( iSel = 0; iSel < this.m_cCopySetFile.SelectCount; iSel ++ )
+					{
+						if( this.m_cCopySetFile.Selected[iSel] > i + 1 )
+						{
+							this.m_cCopySetFile.Selected[iSel] --;
+						}
+					}
 
 					this.m_cCopySetFile.WriteCopySetFile( this.m_szCopySetFilename );
 

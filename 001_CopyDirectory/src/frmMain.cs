@@ -235,7 +235,7 @@ namespace CopyDirectory
 											radioAfterCopySuspend.Checked = false;
 											radioAfterCopyHibernate.Checked = false;
 											radioAfterCopyProgramEnd.Checked = true;
-											m_iAfterCopyMode = (int)EAfterCopy.SUSPEND;
+											m_iAfterCopyMode = 0;
 											break;
 										case 1:
 											radioAfterCopyShutdown.Checked = true;
@@ -283,13 +283,13 @@ namespace CopyDirectory
 											m_iAfterCopyMode = (int)EAfterCopy.HIBERNATE;
 											break;
 										default:
-											radioAfterCopyShutdown.Checked = true;
+											radioAfterCopyShutdown.Checked = false;
 											radioAfterCopyReboot.Checked = false;
 											radioAfterCopyLogout.Checked = false;
 											radioAfterCopySuspend.Checked = false;
 											radioAfterCopyHibernate.Checked = false;
 											radioAfterCopyProgramEnd.Checked = true;
-											m_iAfterCopyMode = (int)EAfterCopy.SHUTDOWN;
+											m_iAfterCopyMode = 0;
 											break;
 									}
 								}
@@ -1056,6 +1056,7 @@ namespace CopyDirectory
 			checkSubDir.Checked = CopySet.SubDir;
 			checkDeleteNoFileFrom.Checked = CopySet.DeleteNoFileFrom;
 			checkCopyUpdateFile.Checked = CopySet.CopyUpdateFile;
+			checkCopySizeDifference.Checked = CopySet.CopySizeDifference;
 			checkDispSkipFile.Checked = CopySet.DispSkipFile;
 			checkIgnoreErrorFile.Checked = CopySet.IgnoreErrorFile;
 			checkNoChangeAttrib.Checked = CopySet.NoChangeAttrib;

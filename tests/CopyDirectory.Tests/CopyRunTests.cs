@@ -46,9 +46,13 @@ namespace CopyDirectory.Tests
                 using (MainWindow cWin = new MainWindow(MainWindow.Sets(cDir.Sub("src"), cDir.Sub("dst"), cDir.Sub("src"), cDir.Sub("top"))))
                 {
                     cWin.Answer = DialogResult.No;
+                    cWin.Check("checkAfterCopy", true);
+                    cWin.Check("radioAfterCopyProgramEnd", true);
                     cWin.Click("btnStart");
                     Assert.Contains("コピー方法１が選択されていますが、よろしいですか？", cWin.Messages);
                     Assert.True(File.Exists(cDir.Sub("dst/gone.txt")));
+                    Assert.False(cWin.Form.IsDisposed);
+                    cWin.Check("checkAfterCopy", false);
 
                     cWin.Answer = DialogResult.Yes;
                     cWin.Click("btnStart");
@@ -61,11 +65,16 @@ namespace CopyDirectory.Tests
                     cWin.Click("btnStart");
                     Assert.Equal(new[] { "changed.txt=v2", "new.txt=n", "same.txt=s" }, TempDir.Tree(cDir.Sub("top")));
 
-                    cWin.Messages.Clear();
-                    cWin.Type("txtTo", cDir.Sub("src") + "\\inner");
-                    cWin.Click("btnStart");
-                    Assert.Equal(new[] { "ディレクトリが重なっています。コピーできません。" }, cWin.Messages.ToArray());
+                    // Inside the source, in other letter case, or a parent of it.
+                    foreach (string szTo in new[] { cDir.Sub("src") + "\\inner", cDir.Sub("SRC/inner"), cDir.Path })
+                    {
+                        cWin.Messages.Clear();
+                        cWin.Type("txtTo", szTo);
+                        cWin.Click("btnStart");
+                        Assert.Equal(new[] { "ディレクトリが重なっています。コピーできません。" }, cWin.Messages.ToArray());
+                    }
                     Assert.False(Directory.Exists(cDir.Sub("src/inner")));
+                    Assert.Equal(new[] { "changed.txt=v2", "new.txt=n", "same.txt=s", "sub/", "sub/deep.txt=d" }, TempDir.Tree(cDir.Sub("src")));
                 }
             }
         }
@@ -76,19 +85,23 @@ namespace CopyDirectory.Tests
             using (TempDir cDir = new TempDir())
             {
                 Time(cDir.Write(@"src/older.txt", "aa"), T0);
-                Time(cDir.Write(@"dst/older.txt", "bb"), T0.AddMinutes(5));
+                Time(cDir.Write(@"dst/older.txt", "bbb"), T0.AddMinutes(5));
                 Time(cDir.Write(@"src/size.txt", "long"), T0);
                 Time(cDir.Write(@"dst/size.txt", "s"), T0.AddSeconds(1));
                 using (MainWindow cWin = new MainWindow(MainWindow.Sets(cDir.Sub("src"), cDir.Sub("dst"))))
                 {
                     cWin.Check("checkCopySizeDifference", false);
                     cWin.Click("btnStart");
-                    Assert.Equal(new[] { "older.txt=bb", "size.txt=s" }, TempDir.Tree(cDir.Sub("dst")));
+                    Assert.Equal(new[] { "older.txt=bbb", "size.txt=s" }, TempDir.Tree(cDir.Sub("dst")));
                     Assert.Equal(2, cWin.Count("スキップファイル数"));
 
+                    // Size difference counts at the same time only: the older source stays out.
                     cWin.Check("checkCopySizeDifference", true);
                     cWin.Click("btnStart");
-                    Assert.Equal(new[] { "older.txt=bb", "size.txt=long" }, TempDir.Tree(cDir.Sub("dst")));
+                    Assert.Equal(new[] { "older.txt=bbb", "size.txt=long" }, TempDir.Tree(cDir.Sub("dst")));
+                    cWin.Check("radioUseCopyMethod2", true);
+                    cWin.Click("btnStart");
+                    Assert.Equal(new[] { "older.txt=bbb", "size.txt=long" }, TempDir.Tree(cDir.Sub("dst")));
 
                     cWin.Check("checkCopyUpdateFile", false);
                     cWin.Click("btnStart");

@@ -67,6 +67,7 @@ namespace CopyDirectory.Tests
         {
             using (MainWindow cWin = new MainWindow(MainWindow.Sets("/a1", "/b1")))
             {
+                cWin.Check("checkCopySizeDifference", false);
                 cWin.Type("txtFrom", "/a2");
                 cWin.Type("txtTo", "/b2");
                 cWin.Click("btnAddCopySet");
@@ -92,6 +93,7 @@ namespace CopyDirectory.Tests
 
                 cWin.DoubleClickRow(1);
                 Assert.Equal("/a1", cWin.Text("txtFrom"));
+                Assert.True(cWin.Get<CheckBox>("checkCopySizeDifference").Checked);
                 cWin.Click("btnDeleteCopySet");
                 Assert.Equal(new[] { "/b2" }, cWin.FromDirs());
                 Assert.Equal(2, cWin.Grid.Rows.Count);
@@ -128,6 +130,11 @@ namespace CopyDirectory.Tests
                 Assert.Equal(new[] { 3 }, cWin.ReadSetFile().Selected.ToArray());
                 Assert.Equal(Color.LightBlue, cWin.Grid.Rows[3].Style.BackColor);
                 Assert.Equal(Color.White, cWin.Grid.Rows[1].Style.BackColor);
+
+                // Deleting a row moves the later selected rows up with it.
+                cWin.DoubleClickRow(1);
+                cWin.Click("btnDeleteCopySet");
+                Assert.Equal(new[] { 2 }, cWin.ReadSetFile().Selected.ToArray());
             }
         }
 
