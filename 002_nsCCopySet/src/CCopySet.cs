@@ -400,8 +400,13 @@ namespace nsCCopySet
 
 			// Equality looks only at the two folder strings, using ordinal, case-sensitive
 			// comparison. Keyword, trash box settings, filters and every other option are ignored,
-			// so two jobs with the same folders but different options count as equal.
-			if (CopySet1.FromDir == CopySet2.FromDir && CopySet1.ToDir == CopySet2.ToDir)
+			// so two jobs with the same folders but different options count as equal. A null
+			// operand equals only another null.
+			if ((object)CopySet1 == null || (object)CopySet2 == null)
+			{
+				blResult = ((object)CopySet1 == (object)CopySet2);
+			}
+			else if (CopySet1.FromDir == CopySet2.FromDir && CopySet1.ToDir == CopySet2.ToDir)
 			{
 				blResult = true;
 			}
@@ -424,7 +429,11 @@ namespace nsCCopySet
 
 			// This must stay the exact negation of operator ==, so any change to the folder test
 			// has to be made in both places and in Equals.
-			if (CopySet1.FromDir == CopySet2.FromDir && CopySet1.ToDir == CopySet2.ToDir)
+			if ((object)CopySet1 == null || (object)CopySet2 == null)
+			{
+				blReturn = ((object)CopySet1 != (object)CopySet2);
+			}
+			else if (CopySet1.FromDir == CopySet2.FromDir && CopySet1.ToDir == CopySet2.ToDir)
 			{
 				blReturn = false;
 			}

@@ -530,6 +530,10 @@ namespace nsZenroVex
                     }
                 }
             }
+            else
+            {
+                blReady = false;
+            }
             if (blReady)
             {
                 blRet = true;

@@ -11,8 +11,8 @@ namespace nsZenroVex
 {
     /// <summary>
     /// Collects log lines in a queue and drains it on one background thread to a TextBox or
-    /// RichTextBox and to a daily file. Every constructor starts that thread, so call Close, or
-    /// rely on the finalizer, to end it.
+    /// RichTextBox and to a daily file. Every constructor starts that thread, as a background
+    /// thread that does not keep the process alive; call Close (and FlushLog) to end it.
     /// </summary>
     public class CLogFile
     {
@@ -49,9 +49,10 @@ namespace nsZenroVex
         private RichTextBox m_txtStatusRich; //ログを表示させる RichTextBox
 
         /// <summary>
-        /// Add on callers' threads and Dequeue on the worker use this Queue without a lock.
+        /// Add on callers' threads and Dequeue on the worker take m_objLogQueueLock first.
         /// </summary>
         private Queue<CLogOne> m_cLogQueue;
+        private readonly object m_objLogQueueLock = new object();
 
         /// <summary>
         /// This flag is set on the caller's thread and polled by the worker without volatile or a
@@ -349,11 +350,14 @@ namespace nsZenroVex
 
             // Recreates the queue if a caller set LogQueue to null. Setting LogQueue while the
             // worker is running swaps the queue it reads.
-            if (m_cLogQueue == null)
+            lock (m_objLogQueueLock)
             {
-                m_cLogQueue = new Queue<CLogOne>();
+                if (m_cLogQueue == null)
+                {
+                    m_cLogQueue = new Queue<CLogOne>();
+                }
+                m_cLogQueue.Enqueue(cLogOne);
             }
-            m_cLogQueue.Enqueue(cLogOne);
         }
 
         //==== スレッド関係 ====
@@ -365,6 +369,7 @@ namespace nsZenroVex
 
             //スレッドの優先度はデフォルトの Normal にしている
             this.m_tProcessLog.Priority = ThreadPriority.Normal;
+            this.m_tProcessLog.IsBackground = true;
 
             //実行開始
             this.m_tProcessLog.Start();
@@ -413,9 +418,12 @@ namespace nsZenroVex
                 {
                     break;
                 }
-                if (m_cLogQueue.Count > 0)
+                lock (m_objLogQueueLock)
                 {
-                    cLogOne = m_cLogQueue.Dequeue();
+                    cLogOne = (m_cLogQueue.Count > 0) ? m_cLogQueue.Dequeue() : null;
+                }
+                if (cLogOne != null)
+                {
                     _ProcessLog(cLogOne);
                 }
             }
@@ -430,11 +438,14 @@ namespace nsZenroVex
 
             while (true)
             {
-                if (m_cLogQueue.Count <= 0)
+                lock (m_objLogQueueLock)
+                {
+                    cLogOne = (m_cLogQueue.Count > 0) ? m_cLogQueue.Dequeue() : null;
+                }
+                if (cLogOne == null)
                 {
                     break;
                 }
-                cLogOne = m_cLogQueue.Dequeue();
                 _ProcessLog(cLogOne);
             }
         }
@@ -445,6 +456,12 @@ namespace nsZenroVex
         {
             try
             {
+                // 表示先の TextBox は、それを作ったスレッドで読み書きする
+                if (cLogOne.AddTextBox && (m_cTxtStatusParent != null) && !m_cTxtStatusParent.IsDisposed && m_cTxtStatusParent.InvokeRequired)
+                {
+                    m_cTxtStatusParent.Invoke(new Action<CLogOne>(_ProcessLog), cLogOne);
+                    return;
+                }
                 if (cLogOne.AddTextBox)
                 {
                     switch (m_eTextBoxMode)

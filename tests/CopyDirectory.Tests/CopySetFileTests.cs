@@ -126,6 +126,18 @@ namespace CopyDirectory.Tests
         }
 
         [Fact]
+        public void SetsCompareByTheirFoldersAndNullEqualsOnlyNull()
+        {
+            CCopySet cSet = MakeSet(@"C:\Data", @"D:\Backup", "a");
+            CCopySet cNull = null;
+            Assert.True(cSet == MakeSet(@"C:\Data", @"D:\Backup", "b"));
+            Assert.True(cSet != MakeSet(@"C:\Data", @"E:\Backup", "a"));
+            Assert.False(cSet == cNull);
+            Assert.True(cSet != cNull);
+            Assert.False(cNull != cNull);
+        }
+
+        [Fact]
         public void SelectionFollowsAddRemoveAndExchange()
         {
             CCopySetFile cFile = new CCopySetFile();

@@ -25,13 +25,24 @@ namespace CopyDirectory.Tests
                 {
                     Thread.Sleep(10);
                 }
+                Thread tWorker = (Thread)typeof(CLogFile).GetField("m_tProcessLog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cLog);
+                Assert.True(tWorker.IsBackground);
                 cLog.Close();
 
                 string[] aszLine = File.ReadAllLines(szFile);
                 Assert.Matches(@"^\[\d{4}/\d\d/\d\d \d\d:\d\d:\d\d\]一行目$", aszLine[0]);
                 Assert.Equal("二行目", aszLine[1]);
-                Thread tWorker = (Thread)typeof(CLogFile).GetField("m_tProcessLog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cLog);
                 Assert.False(tWorker.IsAlive);
+
+                // Lines added on several threads at once are all kept.
+                System.Threading.Tasks.Parallel.For(0, 4, i =>
+                {
+                    for (int j = 0; j < 20000; j++)
+                    {
+                        cLog.Add("x", false, false, false);
+                    }
+                });
+                Assert.Equal(80000, cLog.LogQueue.Count);
             }
         }
 
@@ -56,6 +67,8 @@ namespace CopyDirectory.Tests
 
             Assert.Equal(1, acList.BinarySearch(Entry(@"D:\dest", @"\a\c.txt")));
             Assert.True(acList.BinarySearch(Entry(@"D:\dest", @"\z.txt")) < 0);
+
+            Assert.False(new CDirectoryFileInfo().GetDirectoryFileInfo("", false));
         }
 
         [Fact]
