@@ -122,12 +122,12 @@ namespace nsWelneTix
                     iCopyNumber = 0;
                     iMaxCount = m_atmWaitTimer.Count;
                     bool bFlag = false;
-                    // Takes the first index whose number differs from the index. Example: numbers
-                    // [0,1] plus the new 0 give [0,1,0]; index 2 differs, so the number is 2.
-                    // After deleting 0, [1] plus 0 gives [1,0]; index 0 differs, so 0 is reused.
+                    // Takes the smallest number no other timer holds. Example: numbers [0,1]
+                    // plus the new entry take 2. After deleting 0 from [0,1,2], the next new
+                    // entry takes 0 and the one after it 3.
                     for (i = 0; i < iMaxCount; i++)
                     {
-                        if (m_aiWaitTimerNumber[i] != i)
+                        if (!m_aiWaitTimerNumber.GetRange(0, iMaxCount - 1).Contains(i))
                         {
                             iCopyNumber = i;
                             bFlag = true;

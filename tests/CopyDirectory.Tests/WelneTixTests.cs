@@ -92,7 +92,7 @@ namespace CopyDirectory.Tests
             Assert.True(cTimer.DelTimer(iFirst));
             Assert.False(cTimer.Wait(iFirst, 10));
             Assert.Equal("IllegalNumber", cTimer.ErrorMessage);
-            Assert.Equal(0, cTimer.AddTimer());
+            Assert.Equal(new[] { 0, 2 }, new[] { cTimer.AddTimer(), cTimer.AddTimer() });
         }
     }
 
