@@ -146,13 +146,13 @@ namespace nsValleTec
 
 			try
 			{
-				// Zero or a negative length gives "". Any exception, including a null string,
-				// gives "" rather than propagating.
+				// Zero or a negative length gives "". A length past the end gives the rest from
+				// iStart. Any exception, including a null string, gives "" rather than propagating.
 				if(iStart >= 0 && iLength > 0)
 				{
-					if(iLength >= szString.Length)
+					if(iLength >= szString.Length - iStart)
 					{
-						iLength = szString.Length;
+						iLength = szString.Length - iStart;
 					}
 					szRetData= szString.Substring(iStart, iLength);
 				}
@@ -366,8 +366,8 @@ namespace nsValleTec
 			iWildcardLength = szWildcard.Length;
 			szCheck = "";
 
-			// "?" becomes "." and "*" becomes ".*". Every other character goes into the pattern
-			// unchanged, so regex metacharacters keep their regex meaning.
+			// "?" becomes "." and "*" becomes ".*". Every other character is escaped, so "." or
+			// "(" in a name stands for itself.
 			for (iPoint = 0; iPoint < iWildcardLength; iPoint++)
 			{
 				szChar = szWildcard.Substring(iPoint, 1);
@@ -381,12 +381,12 @@ namespace nsValleTec
 				}
 				else
 				{
-					szCheck += szChar;
+					szCheck += Regex.Escape(szChar);
 				}
 			}
 
-			// The pattern is anchored at the start only. Example: "ab*" matches "abc" and also
-			// "abcXYZ", since nothing anchors the end.
+			// The pattern is anchored at both ends. Example: "ab*" matches "abc" and "abcXYZ", and
+			// "*.txt" does not match "a.txt.bak".
 			if (szCheck.Substring(0, 1) == "*")
 			{
 				szCheck = "^" + szCheck;
@@ -403,6 +403,8 @@ namespace nsValleTec
 			{
 				szCheck = "^" + szCheck;
 			}
+
+			szCheck += "$";
 
 			// Singleline lets "." and ".*" cross line breaks. Case is ignored.
 			rex = new Regex(szCheck, (RegexOptions.IgnoreCase | RegexOptions.Singleline));
@@ -432,8 +434,8 @@ namespace nsValleTec
 		/// <returns>デコードされたバイト列</returns>
 		private static byte[] URLDecodeStringToByte(string szString)
 		{
-			// The result is never empty. When nothing is decoded, a single zero byte is returned.
-			byte[] abyRetData = new byte[1];
+			// When nothing is decoded, an empty array is returned.
+			byte[] abyRetData = new byte[0];
 
 			int iPoint = 0;
 
@@ -456,7 +458,7 @@ namespace nsValleTec
 					// (注) パーセントを付けて単独でコード化されるものにプラスは含まれない。
 					if (iPoint + 1 < szString.Length)
 					{
-						szChar = szString.Substring(iPoint + 1, 1);
+						szChar = szString.Substring(iPoint + 1, 1).ToUpper();
 						if (szChar == "U")
 						{
 							iByteCode = 1;
@@ -641,8 +643,8 @@ namespace nsValleTec
 			// 文字コードの確定
 			if (abyByte.Length > 0)
 			{
-				//UTF16
-				System.Text.Encoding enc = System.Text.Encoding.GetEncoding("utf-16");
+				//UTF16（%uXXXX は上位バイトから並ぶのでビッグエンディアン）
+				System.Text.Encoding enc = System.Text.Encoding.BigEndianUnicode;
 				szRetData = enc.GetString(abyByte);
 			}
 
@@ -894,7 +896,7 @@ namespace nsValleTec
 						iCountEUCJP = iCountEUCJP + 2;
 						iPoint++;
 					}
-					else if (iMain - 2 > iPoint && abyChar == 0x8e && abyNext >= 0xa1 && abyNext <= 0xfe && byts[iPoint + 2] >= 0xa1 && byts[iPoint + 2] <= 0xfe)
+					else if (iMain - 2 > iPoint && abyChar == 0x8f && abyNext >= 0xa1 && abyNext <= 0xfe && byts[iPoint + 2] >= 0xa1 && byts[iPoint + 2] <= 0xfe)
 					{
 						iCountEUCJP = iCountEUCJP + 3;
 						iPoint = iPoint + 2;

@@ -204,7 +204,7 @@ namespace CopyDirectory.Tests
         {
             using (TempDir cDir = new TempDir())
             {
-                foreach (string szFile in new[] { "a.txt", "b.doc", "secret.txt", "skip/x.txt", "keep/y.txt" })
+                foreach (string szFile in new[] { "a.txt", "a.txt.bak", "b.doc", "secret.txt", "skip/x.txt", "skipped/z.txt", "keep/y.txt" })
                 {
                     cDir.Write("src/" + szFile, "x");
                 }
@@ -215,7 +215,7 @@ namespace CopyDirectory.Tests
                 using (MainWindow cWin = new MainWindow(cSets))
                 {
                     cWin.Click("btnStart");
-                    Assert.Equal(new[] { "a.txt=x", "keep/", "keep/y.txt=x" }, TempDir.Tree(cDir.Sub("dst")));
+                    Assert.Equal(new[] { "a.txt=x", "keep/", "keep/y.txt=x", "skipped/", "skipped/z.txt=x" }, TempDir.Tree(cDir.Sub("dst")));
                 }
             }
         }

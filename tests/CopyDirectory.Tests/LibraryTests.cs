@@ -113,6 +113,16 @@ namespace CopyDirectory.Tests
             Assert.True(LIBString.CheckWildcard("report.TXT", "*.txt"));
             Assert.True(LIBString.CheckWildcard("a1", "a?"));
             Assert.False(LIBString.CheckWildcard("ba1", "a?"));
+            Assert.False(LIBString.CheckWildcard("atxt", "*.txt"));
+            Assert.True(LIBString.CheckWildcard("a(1).txt", "a(1).*"));
+        }
+
+        [Fact]
+        public void MidAndUrlDecoding()
+        {
+            Assert.Equal("cd", LIBString.Mid("abcd", 2, 10));
+            Assert.Equal("あい", LIBString.URLDecodeUnicodeString("%u3042%U3044"));
+            Assert.Equal("", LIBString.URLDecodeUTF8String(""));
         }
 
         [Fact]
