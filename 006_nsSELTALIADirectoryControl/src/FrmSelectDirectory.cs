@@ -29,10 +29,11 @@ namespace nsSELTALIADirectoryControl
         /// </summary>
         string m_szErrorMessage = "";
         /// <summary>
-        /// Applied each time the form is activated, not once, so an empty value is the only way to
-        /// stop the dialog from re-selecting it.
+        /// Applied at the first activation after it is set, so later activations keep the folder
+        /// the user browsed to.
         /// </summary>
         string m_szInitDirectory = "";
+        bool m_blInitDirectoryDone = false;
         #endregion	// メンバー変数
 
         #region 標準メンバー変数
@@ -60,8 +61,8 @@ namespace nsSELTALIADirectoryControl
 
         #region InitDirectory
         /// <summary>
-        /// Read on every Activated event; setting it before showing the dialog lets the drive and
-        /// tree jump to this folder when it opens.
+        /// Read on the next Activated event; setting it before showing the dialog lets the drive
+        /// and tree jump to this folder when it opens.
         /// </summary>
         public string InitDirectory
         {
@@ -72,6 +73,7 @@ namespace nsSELTALIADirectoryControl
             set
             {
                 m_szInitDirectory = value;
+                m_blInitDirectoryDone = false;
             }
         }
         #endregion
@@ -255,12 +257,13 @@ namespace nsSELTALIADirectoryControl
         #region FrmSelectDirectory_Activated
         private void FrmSelectDirectory_Activated(object sender, System.EventArgs e)
         {
-            // Activated fires again whenever the dialog regains focus, so a set InitDirectory
-            // re-selects that folder each time and overrides what the user browsed to.
-            if (m_szInitDirectory.Length > 0)
+            // Activated fires again whenever the dialog regains focus, so InitDirectory is
+            // selected only the first time and what the user browsed to stays.
+            if (!m_blInitDirectoryDone && m_szInitDirectory.Length > 0)
             {
                 comboDrive.SetSelectDrive(m_szInitDirectory);
                 treeDirectory.SetSelectDirectory(m_szInitDirectory);
+                m_blInitDirectoryDone = true;
             }
         }
         #endregion

@@ -470,8 +470,7 @@ namespace nsSELTALIADirectoryControl
 
                 // ネットワークコンピュータ取得
                 string[] aszNetworkData;
-                // When either lookup fails or no local drive exists, the arrays are left from the
-                // previous listing while the combo is emptied, so they no longer match the items.
+                // When either lookup fails or no local drive exists, the drives are listed alone.
                 if (Win32API.GetNetServerName(Win32API.GetWorkgroupName(), ref iNum, out aszNetworkData) && iNumData > 0)
                 {
                     // Combined length is drives plus computers, e.g. 3 drives and 2 computers give
@@ -502,6 +501,10 @@ namespace nsSELTALIADirectoryControl
                         iNumIndex++;
                     }
 
+                }
+                else
+                {
+                    bRet = SetAllDrive();
                 }
             }
             catch (Exception ex)
@@ -605,6 +608,8 @@ namespace nsSELTALIADirectoryControl
                         e.Bounds.Width - this.seltaliaDirectoryControlImage.ImageListDrive.Images[iAry].Size.Width,
                         e.Bounds.Height);
                     g.DrawString(s, f, t, r);
+                    f.Dispose();
+                    t.Dispose();
                 }
             }
             catch (Exception ex)

@@ -266,7 +266,8 @@ namespace nsSELTALIADirectoryControl
                             //開
                             tnParent.Expand();
                             //------------------------ ディレクトリパスが途中の場合
-                            szSubDirectory = szFullPath.Substring(
+                            // The root itself leaves no folder name, and the root stays selected.
+                            szSubDirectory = (szFullPath.Length <= szRoot.Length) ? "" : szFullPath.Substring(
                                szRoot.Length,
                                szFullPath.Length - szRoot.Length);
                             // Each pass peels off one leading folder name. The last segment, which
@@ -501,14 +502,15 @@ namespace nsSELTALIADirectoryControl
             return bRet;
         }
         /// <summary>
-        /// This replaces the node's children with the subfolders of the path in the node's text,
-        /// each with a placeholder child. An unreadable folder raises ErrorEvent.
+        /// This replaces the node's children with the subfolders of the path in the node's Tag,
+        /// each with a placeholder child, and returns their number. An unreadable folder raises
+        /// ErrorEvent.
         /// </summary>
         private int SearchDirectoryTreeOne(TreeNode tnRoot)
         {
             //-------------------------------------------------------- 宣言
             int nItemCount = 0;
-            String szPath = tnRoot.Text;
+            String szPath = (String)tnRoot.Tag;
             //-------------------------------------------------------- 宣言
             //-------------------------------------------------- EXCEPTION開始
             try
@@ -531,6 +533,7 @@ namespace nsSELTALIADirectoryControl
                         tnPath.SelectedImageIndex = 9;
                         tnPath.Tag = sPath;
                         tnPath.Nodes.Add("読み込み中...");
+                        nItemCount++;
                     }
                 }
             }
@@ -890,6 +893,7 @@ namespace nsSELTALIADirectoryControl
             // class land here synchronously, so a node's real children exist as soon as Expand()
             // returns.
             SetSubNode((TreeView)sender, e.Node, "");
+            OnAfterExpandEvent(this, EventArgs.Empty);
         }
         //-------------------------------------------------------------------- イベント
         private void OnErrorEvent(String szErrorMessage)

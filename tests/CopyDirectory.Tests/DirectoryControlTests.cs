@@ -38,9 +38,15 @@ namespace CopyDirectory.Tests
                 Array.Sort(aszNode);
                 Assert.Equal(new[] { "alpha", "beta" }, aszNode);
 
+                int iExpanded = 0;
+                cTree.AfterExpandEvent += delegate { iExpanded++; };
                 Assert.True(cTree.SetSelectDirectory(cDir.Path + "\\beta\\inner"));
                 Assert.Equal("inner", cTree.SelectedDirectory);
                 Assert.Equal(Path.Combine(cDir.Sub("beta"), "inner"), cTree.SelectedDirectoryFull);
+                Assert.True(iExpanded > 0);
+
+                Assert.True(cTree.SetSelectDirectory(cDir.Path));
+                Assert.Equal(cDir.Path, cTree.SelectedDirectoryFull);
             }
         }
 
@@ -85,8 +91,14 @@ namespace CopyDirectory.Tests
                 Directory.CreateDirectory(szWanted);
                 using (FrmSelectDirectory frmDialog = new FrmSelectDirectory())
                 {
+                    MethodInfo cActivated = typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance);
+                    frmDialog.InitDirectory = ControlPath(cDir.Sub("pick"));
                     frmDialog.Show();
+                    cActivated.Invoke(frmDialog, new object[] { EventArgs.Empty });
+                    Assert.Equal(cDir.Sub("pick"), frmDialog.SelectDirectory);
                     Assert.True(frmDialog.SetSelectDirectory(ControlPath(szWanted)));
+                    // Coming back to the dialog keeps the folder browsed to.
+                    cActivated.Invoke(frmDialog, new object[] { EventArgs.Empty });
                     Assert.Equal(szWanted, frmDialog.SelectDirectory);
                     Field<Button>(frmDialog, "btnOK").PerformClick();
                     Assert.Equal(DialogResult.OK, frmDialog.DialogResult);
