@@ -134,7 +134,7 @@ namespace CopyDirectory.Tests
             Assert.True(cSet != MakeSet(@"C:\Data", @"E:\Backup", "a"));
             Assert.False(cSet == cNull);
             Assert.True(cSet != cNull);
-            Assert.False(cNull != cNull);
+            Assert.False(cNull != (CCopySet)null);
         }
 
         [Fact]
