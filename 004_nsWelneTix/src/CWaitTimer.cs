@@ -104,10 +104,10 @@ namespace nsWelneTix
 
             try
             {
-                // The new entry is appended with number 0 first. The number is chosen below and
-                // overwritten.
+                // The new entry is appended with number -1, which no timer holds, first. The number
+                // is chosen below and overwritten.
                 m_atmWaitTimer.Add(new System.Timers.Timer());
-                m_aiWaitTimerNumber.Add(0);
+                m_aiWaitTimerNumber.Add(-1);
                 m_ablWaitTimerON.Add(false);
                 m_ablStopWaitTimer.Add(false);
 
@@ -127,7 +127,7 @@ namespace nsWelneTix
                     // entry takes 0 and the one after it 3.
                     for (i = 0; i < iMaxCount; i++)
                     {
-                        if (!m_aiWaitTimerNumber.GetRange(0, iMaxCount - 1).Contains(i))
+                        if (!m_aiWaitTimerNumber.Contains(i))
                         {
                             iCopyNumber = i;
                             bFlag = true;
