@@ -21,7 +21,8 @@ namespace CopyDirectory.Tests
                 cLog.Add("一行目", true, false, true);
                 cLog.Add("二行目", "", false, true);
                 string szFile = Path.Combine(cLog.Path, "Log20261213.log");
-                for (int i = 0; i < 500 && !(File.Exists(szFile) && File.ReadAllLines(szFile).Length == 2); i++)
+                // Waits on the queue, not the file: a read while the worker writes makes its write fail.
+                for (int i = 0; i < 500 && cLog.LogQueue.Count > 0; i++)
                 {
                     Thread.Sleep(10);
                 }
