@@ -39,7 +39,7 @@ namespace nsSELTALIADirectoryControl
         #region 標準メンバー変数
         private System.ComponentModel.IContainer components;
         private SELTALIAComboDrive comboDrive;
-        private TelveFen treeDirectory;
+        private SELTALIATreeDirectory treeDirectory;
         private System.Windows.Forms.TextBox txtDirectory;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Button btnOK;
@@ -293,7 +293,7 @@ namespace nsSELTALIADirectoryControl
             this.txtDirectory = new System.Windows.Forms.TextBox();
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnOK = new System.Windows.Forms.Button();
-            this.treeDirectory = new nsSELTALIADirectoryControl.TelveFen();
+            this.treeDirectory = new nsSELTALIADirectoryControl.SELTALIATreeDirectory();
             this.comboDrive = new nsSELTALIADirectoryControl.SELTALIAComboDrive();
             this.SuspendLayout();
             // 
@@ -344,7 +344,7 @@ namespace nsSELTALIADirectoryControl
             this.treeDirectory.RootDirectory = "";
             this.treeDirectory.Size = new System.Drawing.Size(381, 295);
             this.treeDirectory.TabIndex = 1;
-            this.treeDirectory.AfterSelectEvent += new nsSELTALIADirectoryControl.TelveFen.AfterSelectEventHandler(this.treeDirectory_AfterSelectEvent);
+            this.treeDirectory.AfterSelectEvent += new nsSELTALIADirectoryControl.SELTALIATreeDirectory.AfterSelectEventHandler(this.treeDirectory_AfterSelectEvent);
             // 
             // comboDrive
             // 

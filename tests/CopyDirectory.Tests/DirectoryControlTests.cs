@@ -31,7 +31,7 @@ namespace CopyDirectory.Tests
             {
                 Directory.CreateDirectory(cDir.Sub("alpha"));
                 Directory.CreateDirectory(Path.Combine(cDir.Sub("beta"), "inner"));
-                TelveFen cTree = new TelveFen(cDir.Path);
+                SELTALIATreeDirectory cTree = new SELTALIATreeDirectory(cDir.Path);
                 TreeView tvData = Field<TreeView>(cTree, "treeData");
                 Assert.Single(tvData.Nodes);
                 string[] aszNode = { tvData.Nodes[0].Nodes[0].Text, tvData.Nodes[0].Nodes[1].Text };

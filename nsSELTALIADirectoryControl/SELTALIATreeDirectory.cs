@@ -13,7 +13,7 @@ namespace nsSELTALIADirectoryControl
     /// root folder, a network host's shares, or every logical drive. Folder failures are stored in
     /// ErrorMessage, and some are also raised through ErrorEvent.
     /// </summary>
-    public class TelveFen : UserControl
+    public class SELTALIATreeDirectory : UserControl
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.TreeView treeData;
@@ -30,7 +30,7 @@ namespace nsSELTALIADirectoryControl
         public event AfterSelectEventHandler AfterSelectEvent;
         public event AfterExpandEventHandler AfterExpandEvent;
         //==================================================================== 実装
-        public TelveFen()
+        public SELTALIATreeDirectory()
         {
             InitializeComponent();
         }
@@ -38,7 +38,7 @@ namespace nsSELTALIADirectoryControl
         /// The tree is built in the constructor, so the root must be reachable when the control is
         /// created. A failure is recorded in ErrorMessage and does not throw.
         /// </summary>
-        public TelveFen(String szRootDirectory)
+        public SELTALIATreeDirectory(String szRootDirectory)
         {
             InitializeComponent();
             //----------------------------------------------------- 初期パス作成
@@ -50,7 +50,7 @@ namespace nsSELTALIADirectoryControl
         /// The init folder is selected only if it contains the root path. Trailing backslashes on
         /// both paths are trimmed first.
         /// </summary>
-        public TelveFen(String szRootDirectory, String szInitDirctory)
+        public SELTALIATreeDirectory(String szRootDirectory, String szInitDirctory)
         {
             InitializeComponent();
             //----------------------------------------------------- 初期パス作成
@@ -870,7 +870,7 @@ namespace nsSELTALIADirectoryControl
             return bRet;
         }
         //------------------------------------------------------- イベントハンドラ
-        private void TelveFen_Layout(Object sender, LayoutEventArgs e)
+        private void SELTALIATreeDirectory_Layout(Object sender, LayoutEventArgs e)
         {
             // The tree is kept at exactly the control's size. It has no docking and only fills the
             // control through this handler.
@@ -953,15 +953,15 @@ namespace nsSELTALIADirectoryControl
             this.treeData.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.treeData_AfterExpand);
             this.treeData.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeData_AfterSelect);
             // 
-            // TelveFen
+            // SELTALIATreeDirectory
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.treeData);
             this.Margin = new System.Windows.Forms.Padding(2);
-            this.Name = "TelveFen";
+            this.Name = "SELTALIATreeDirectory";
             this.Size = new System.Drawing.Size(447, 441);
-            this.Layout += new System.Windows.Forms.LayoutEventHandler(this.TelveFen_Layout);
+            this.Layout += new System.Windows.Forms.LayoutEventHandler(this.SELTALIATreeDirectory_Layout);
             this.ResumeLayout(false);
         }
     }
