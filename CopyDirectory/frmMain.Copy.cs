@@ -1192,7 +1192,7 @@ namespace CopyDirectory
                     }
                     cInfo.Dir = szDirectory;
                     cInfo.FilenameExt = cEntry.Name;
-                    cInfo.Filenam = Path.GetFileNameWithoutExtension(cEntry.Name);
+                    cInfo.Filename = Path.GetFileNameWithoutExtension(cEntry.Name);
                     cInfo.Ext = cEntry.Extension;
                     cInfo.DirectoryFileKind = bDirectory;
                     cInfo.Exist = true;

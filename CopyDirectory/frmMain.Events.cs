@@ -815,10 +815,10 @@ namespace CopyDirectory
             string szWild = "";
 
             // An empty wildcard list matches every file name.
-            int iMax = cCopySet.WildCardLiset.Count;
+            int iMax = cCopySet.WildCardList.Count;
             if (iMax > 0) {
                 for (iLoop = 0; iLoop < iMax; iLoop++) {
-                    szWild = cCopySet.WildCardLiset[iLoop];
+                    szWild = cCopySet.WildCardList[iLoop];
                     if (nsValleTec.LIBString.CheckWildcard(szFilename, szWild)) {
                         blFlag = true;
                         break;

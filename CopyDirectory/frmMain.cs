@@ -556,7 +556,7 @@ namespace CopyDirectory
 				string szKey;
 				string szDefault;
 
-				cSystemINIFile.EndingBufferFlash = false;
+				cSystemINIFile.EndingBufferFlush = false;
 				cSystemINIFile.NewFile = false;
 				cSystemINIFile.ReadINIFile();
 
@@ -607,7 +607,7 @@ namespace CopyDirectory
 				string szKey;
 				string szDefault;
                 
-				cSystemINIFile.EndingBufferFlash = false;
+				cSystemINIFile.EndingBufferFlush = false;
 				cSystemINIFile.NewFile = true;
 
 				if (cSystemINIFile.WritePrivateProfileString("SYSTEM", "CopySetFilename", m_szCopySetFilename) == true) 
@@ -804,7 +804,7 @@ namespace CopyDirectory
 				if (blCheck) 
 				{
 					// 入力チェック
-					if (LIBFile.CheckDirecotryname(txtFrom.Text).Length > 0) 
+					if (LIBFile.CheckDirectoryname(txtFrom.Text).Length > 0) 
 					{
 						blCheck = false;
 						szMessage = "コピー元ディレクトリ名が異常です";
@@ -816,7 +816,7 @@ namespace CopyDirectory
 				}
 				if (blCheck) 
 				{
-					if (LIBFile.CheckDirecotryname(txtTo.Text).Length > 0) 
+					if (LIBFile.CheckDirectoryname(txtTo.Text).Length > 0) 
 					{
 						blCheck = false;
 						szMessage = "コピー先ディレクトリ名が異常です";

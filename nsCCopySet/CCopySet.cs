@@ -162,7 +162,7 @@ namespace nsCCopySet
 		/// Returns the live list, not a copy, so changes made through it bypass AddWildCard and the
 		/// error message.
 		/// </summary>
-		public List<string> WildCardLiset
+		public List<string> WildCardList
 		{
 			get{ return m_aszWildCardList; }
 		}

@@ -791,7 +791,7 @@ namespace nsCCopySet
                 if ((szFilename != null) && (szFilename.Length > 0))
                 {
                     m_iniFile.InitData(szFilename);
-                    m_iniFile.EndingBufferFlash = false;
+                    m_iniFile.EndingBufferFlush = false;
                     // NewFile is set before any key is written, so the whole settings file is
                     // rebuilt from memory rather than merged with what is on disk.
                     m_iniFile.NewFile = true;

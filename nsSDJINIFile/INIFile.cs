@@ -8,7 +8,7 @@ namespace nsSDJINIFile
     /// <summary>
     /// INIファイルをメモリ上に保持して読み書きするクラス
     /// Sections and keys keep their file order and are matched without regard to case. Nothing
-    /// reaches the disk until WriteINIFile, or, with EndingBufferFlash, until the object is
+    /// reaches the disk until WriteINIFile, or, with EndingBufferFlush, until the object is
     /// finalized with unwritten changes.
     /// </summary>
     public class INIFile
@@ -25,7 +25,7 @@ namespace nsSDJINIFile
         private string m_szFileName = "";
         private string m_szErrorMessage = "";
         private bool m_blNewFile = false;
-        private bool m_blEndingBufferFlash = true;
+        private bool m_blEndingBufferFlush = true;
         private bool m_blChanged = false;
         private List<CSection> m_aSection = new List<CSection>();
         /// <summary>
@@ -50,7 +50,7 @@ namespace nsSDJINIFile
 
         ~INIFile()
         {
-            if (m_blEndingBufferFlash && m_blChanged)
+            if (m_blEndingBufferFlush && m_blChanged)
             {
                 WriteINIFile();
             }
@@ -72,10 +72,10 @@ namespace nsSDJINIFile
             set { m_blNewFile = value; }
         }
 
-        public bool EndingBufferFlash
+        public bool EndingBufferFlush
         {
-            get { return m_blEndingBufferFlash; }
-            set { m_blEndingBufferFlash = value; }
+            get { return m_blEndingBufferFlush; }
+            set { m_blEndingBufferFlush = value; }
         }
 
         public string ErrorMessage

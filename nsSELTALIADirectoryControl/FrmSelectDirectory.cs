@@ -162,7 +162,7 @@ namespace nsSELTALIADirectoryControl
         {
             // Each drive change rebuilds the tree from the new root, which drops any folder
             // selected under the previous drive.
-            treeDirectory.SetRootDirecotry(comboDrive.SelectedDriveName);
+            treeDirectory.SetRootDirectory(comboDrive.SelectedDriveName);
         }
         #endregion
 

@@ -61,7 +61,7 @@ namespace nsSELTALIADirectoryControl
         /// <summary>
         /// Mirrors the combo's selected index and indexes m_aszDrive; -1 means nothing selected.
         /// </summary>
-        int m_iSelecedIndex = -1;			// 選択インデックス
+        int m_iSelectedIndex = -1;			// 選択インデックス
         /// <summary>
         /// Parallel to m_aszDrive: each entry is the icon index drawn for the item at the same
         /// position.
@@ -145,9 +145,9 @@ namespace nsSELTALIADirectoryControl
             // m_aszDrive after every rebuild.
             get
             {
-                if (m_iSelecedIndex >= 0)
+                if (m_iSelectedIndex >= 0)
                 {
-                    return m_aszDrive[m_iSelecedIndex];
+                    return m_aszDrive[m_iSelectedIndex];
                 }
                 return "";
             }
@@ -290,7 +290,7 @@ namespace nsSELTALIADirectoryControl
                         {
                             bRet = true;
                             comboDrive.SelectedIndex = iLoop;
-                            m_iSelecedIndex = iLoop;
+                            m_iSelectedIndex = iLoop;
                             break;
                         }
                     }
@@ -320,7 +320,7 @@ namespace nsSELTALIADirectoryControl
                             {
                                 bRet = true;
                                 comboDrive.SelectedIndex = iLoop;
-                                m_iSelecedIndex = iLoop;
+                                m_iSelectedIndex = iLoop;
                                 break;
                             }
                         }
@@ -630,7 +630,7 @@ namespace nsSELTALIADirectoryControl
         {
             // Cached before raising the event so handlers reading SelectedDriveName see the new
             // entry.
-            m_iSelecedIndex = ((ComboBox)sender).SelectedIndex;
+            m_iSelectedIndex = ((ComboBox)sender).SelectedIndex;
             OnSelectedIndexEvent(this, new EventArgs());
         }
         #endregion

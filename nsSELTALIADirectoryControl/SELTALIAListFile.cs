@@ -115,7 +115,7 @@ namespace nsSELTALIADirectoryControl
         {
             get
             {
-                return GetSelecedFile();
+                return GetSelectedFile();
             }
         }
         #endregion
@@ -128,7 +128,7 @@ namespace nsSELTALIADirectoryControl
         {
             get
             {
-                return GetSelecedFileFull();
+                return GetSelectedFileFull();
             }
         }
         #endregion
@@ -141,7 +141,7 @@ namespace nsSELTALIADirectoryControl
         {
             get
             {
-                return GetSelecedFileInfo();
+                return GetSelectedFileInfo();
             }
         }
         #endregion
@@ -315,12 +315,12 @@ namespace nsSELTALIADirectoryControl
         }
         #endregion
 
-        #region GetSelecedFile
+        #region GetSelectedFile
         /// <summary>
         /// 選択されたファイル取得
         /// </summary>
         /// <returns></returns>
-        public string GetSelecedFile()
+        public string GetSelectedFile()
         {
             string szRet = "";
 
@@ -348,12 +348,12 @@ namespace nsSELTALIADirectoryControl
         }
         #endregion
 
-        #region GetSelecedFileFull
+        #region GetSelectedFileFull
         /// <summary>
         /// 選択されたフルパスファイル取得
         /// </summary>
         /// <returns></returns>
-        public string GetSelecedFileFull()
+        public string GetSelectedFileFull()
         {
             string szRet = "";
 
@@ -378,12 +378,12 @@ namespace nsSELTALIADirectoryControl
         }
         #endregion
 
-        #region GetSelecedFileInfo
+        #region GetSelectedFileInfo
         /// <summary>
         /// 選択されたファイル情報取得
         /// </summary>
         /// <returns>選択ファイル情報</returns>
-        public System.IO.FileInfo GetSelecedFileInfo()
+        public System.IO.FileInfo GetSelectedFileInfo()
         {
             // Null is returned when nothing is selected or when the lookup fails.
             System.IO.FileInfo fiRet = null;

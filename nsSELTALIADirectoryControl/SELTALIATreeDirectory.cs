@@ -50,12 +50,12 @@ namespace nsSELTALIADirectoryControl
         /// The init folder is selected only if it contains the root path. Trailing backslashes on
         /// both paths are trimmed first.
         /// </summary>
-        public SELTALIATreeDirectory(String szRootDirectory, String szInitDirctory)
+        public SELTALIATreeDirectory(String szRootDirectory, String szInitDirectory)
         {
             InitializeComponent();
             //----------------------------------------------------- 初期パス作成
             m_szRootDirectory = LIBFile.CutFilenameEndBackSlash(szRootDirectory);
-            m_szInitDirectory = LIBFile.CutFilenameEndBackSlash(szInitDirctory);
+            m_szInitDirectory = LIBFile.CutFilenameEndBackSlash(szInitDirectory);
             //----------------------------------------------------- 初期パス作成
             InitMember();
         }
@@ -76,11 +76,11 @@ namespace nsSELTALIADirectoryControl
         }
         public String SelectedDirectory
         {
-            get { return GetSelecedDirectory(); }
+            get { return GetSelectedDirectory(); }
         }
         public String SelectedDirectoryFull
         {
-            get { return GetSelecedDirectoryFull(); }
+            get { return GetSelectedDirectoryFull(); }
         }
         //--------------------------------------------------------------------- 属性
         //------------------------------------------------------------------- Method
@@ -102,7 +102,7 @@ namespace nsSELTALIADirectoryControl
                 if (m_szRootDirectory.Length > 0)
                 {
                     //------------------------------------------ ツリーの設定
-                    if (SetRootDirecotry(m_szRootDirectory) == false)
+                    if (SetRootDirectory(m_szRootDirectory) == false)
                     {
                         bRet = false;
                     }
@@ -218,7 +218,7 @@ namespace nsSELTALIADirectoryControl
         /// This rebuilds the tree under the given folder, UNC share or host, and stores the
         /// normalised root. Errors set ErrorMessage only and do not raise ErrorEvent.
         /// </summary>
-        public bool SetRootDirecotry(String szFullPath)
+        public bool SetRootDirectory(String szFullPath)
         {
             bool bRet = SetSubNode(treeData, null, szFullPath);
             return bRet;
@@ -555,7 +555,7 @@ namespace nsSELTALIADirectoryControl
         /// This returns only the selected node's display text, or "" when nothing is selected.
         /// Drive nodes show text like "C:\".
         /// </summary>
-        public String GetSelecedDirectory()
+        public String GetSelectedDirectory()
         {
             String szDirectory = "";
             TreeNode tnNode = treeData.SelectedNode;
@@ -570,7 +570,7 @@ namespace nsSELTALIADirectoryControl
         /// This returns the full path stored in the selected node's Tag. The computer node built by
         /// SetRoot has no Tag, so selecting it returns null rather than "".
         /// </summary>
-        public String GetSelecedDirectoryFull()
+        public String GetSelectedDirectoryFull()
         {
             String szDirectory = "";
             TreeNode tnNode = treeData.SelectedNode;

@@ -645,7 +645,7 @@ namespace nsWelneTix
                     }
 
                     INIFile cINIFile = new INIFile(szFullPath);
-                    cINIFile.EndingBufferFlash = false;
+                    cINIFile.EndingBufferFlush = false;
                     string szTime = "";
                     switch (eMode)
                     {
@@ -721,7 +721,7 @@ namespace nsWelneTix
                     }
 
                     INIFile cINIFile = new INIFile(szFullPath);
-                    cINIFile.EndingBufferFlash = false;
+                    cINIFile.EndingBufferFlush = false;
                     string szTime = "";
                     // A missing key reads as "0", which becomes a zero span with no error message.
                     string szDefault = "0";

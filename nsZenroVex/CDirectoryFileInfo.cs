@@ -129,7 +129,7 @@ namespace nsZenroVex
             }
         }
 
-        public string Filenam
+        public string Filename
         {
             get
             {

@@ -13,7 +13,7 @@ namespace nsZenroVex
         /// ディレクトリ名（フルパス）が使えるか検査します。
         /// </summary>
         /// <returns>使える場合は ""、使えない場合はその理由</returns>
-        public static string CheckDirecotryname(string szDirectory)
+        public static string CheckDirectoryname(string szDirectory)
         {
             if (szDirectory == null || szDirectory.Trim().Length == 0)
             {

@@ -82,7 +82,7 @@ namespace CopyDirectory.Tests
                 Assert.False(cGot.NoChangeAttrib);
                 Assert.False(cGot.VerifyMD5);
                 Assert.Equal(3, cGot.RetryCount);
-                Assert.Equal(new[] { "*.txt", "*.doc" }, cGot.WildCardLiset.ToArray());
+                Assert.Equal(new[] { "*.txt", "*.doc" }, cGot.WildCardList.ToArray());
                 Assert.Equal(2, cGot.GetExclusionListCount());
                 Assert.True(cGot.GetExclusionList(0).Kind);
                 Assert.Equal("obj", cGot.GetExclusionList(0).Filename);
@@ -121,7 +121,7 @@ namespace CopyDirectory.Tests
                 CCopySetFile cRead = new CCopySetFile();
                 Assert.True(cRead.ReadCopySetFile(szFile));
                 Assert.Equal(1, cRead.Count);
-                Assert.Equal(new[] { "*.a" }, cRead.CopySet[0].WildCardLiset.ToArray());
+                Assert.Equal(new[] { "*.a" }, cRead.CopySet[0].WildCardList.ToArray());
             }
         }
 

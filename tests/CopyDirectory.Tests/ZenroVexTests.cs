@@ -75,12 +75,12 @@ namespace CopyDirectory.Tests
         [Fact]
         public void LIBFileAcceptsUsableNamesAndRefusesOthers()
         {
-            Assert.Equal("", LIBFile.CheckDirecotryname(@"C:\Data\Sub"));
-            Assert.Equal("", LIBFile.CheckDirecotryname(@"\\server\share"));
-            Assert.Equal("", LIBFile.CheckDirecotryname("/tmp/data"));
-            Assert.NotEqual("", LIBFile.CheckDirecotryname(""));
-            Assert.NotEqual("", LIBFile.CheckDirecotryname(@"C:\Da*ta"));
-            Assert.NotEqual("", LIBFile.CheckDirecotryname(@"C:\a:b"));
+            Assert.Equal("", LIBFile.CheckDirectoryname(@"C:\Data\Sub"));
+            Assert.Equal("", LIBFile.CheckDirectoryname(@"\\server\share"));
+            Assert.Equal("", LIBFile.CheckDirectoryname("/tmp/data"));
+            Assert.NotEqual("", LIBFile.CheckDirectoryname(""));
+            Assert.NotEqual("", LIBFile.CheckDirectoryname(@"C:\Da*ta"));
+            Assert.NotEqual("", LIBFile.CheckDirectoryname(@"C:\a:b"));
 
             Assert.Equal("", LIBFile.CheckFilenameString("TrashBox"));
             Assert.NotEqual("", LIBFile.CheckFilenameString(@"Trash\Box"));
