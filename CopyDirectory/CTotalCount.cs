@@ -18,14 +18,5 @@ namespace CopyDirectory
 		public ulong ErrorFileSize { get; set; }	// エラーファイルサイズ
 		public ulong SkipFileCount { get; set; }	// スキップファイル数
 		public ulong SkipFileSize { get; set; }		// スキップファイルサイズ
-
-		/// <summary>
-		/// コピー（新規作成）したディレクトリ数：MakeDirCount の別名
-		/// </summary>
-		public ulong CopyDirCount
-		{
-			get { return MakeDirCount; }
-			set { MakeDirCount = value; }
-		}
 	}
 }

@@ -256,7 +256,7 @@ namespace CopyDirectory
 						this.m_cTotalCount.DeleteDirCount = (ulong)0;
 						this.m_cTotalCount.DeleteFileCount = (ulong)0;
 						this.m_cTotalCount.DeleteFileSize = (ulong)0;
-						this.m_cTotalCount.CopyDirCount = (ulong)0;
+						this.m_cTotalCount.MakeDirCount = (ulong)0;
 						this.m_cTotalCount.CopyFileCount = (ulong)0;
 						this.m_cTotalCount.CopyFileSize = (ulong)0;
 						this.m_cTotalCount.UpdateFileCount = (ulong)0;

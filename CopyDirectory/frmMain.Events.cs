@@ -637,7 +637,7 @@ namespace CopyDirectory
                 m_cTotalCount.DeleteDirCount = 0;
                 m_cTotalCount.DeleteFileCount = 0;
                 m_cTotalCount.DeleteFileSize = 0;
-                m_cTotalCount.CopyDirCount = 0;
+                m_cTotalCount.MakeDirCount = 0;
                 m_cTotalCount.CopyFileCount = 0;
                 m_cTotalCount.CopyFileSize = 0;
                 m_cTotalCount.UpdateFileCount = 0;
