@@ -25,7 +25,6 @@ namespace CopyDirectory
             bool bResult = true;
             bool bRet = true;
             bool bResult2 = false;
-            int nRetPause = 0;
             int nCopyResult = 0;
             int lp = 0;
             string szDestPath = "";
@@ -204,7 +203,7 @@ namespace CopyDirectory
                                 System.Threading.Thread.Sleep(0);
 
                             if (GetPauseCopy() == true)
-                                nRetPause = RunPause();
+                                RunPause();
 
                             if (GetStopCopy())
                             {
@@ -252,7 +251,7 @@ namespace CopyDirectory
                                     System.Threading.Thread.Sleep(0);
 
                                 if (GetPauseCopy() == true)
-                                    nRetPause = RunPause();
+                                    RunPause();
 
                                 if (GetStopCopy())
                                 {
@@ -337,7 +336,7 @@ namespace CopyDirectory
                             System.Threading.Thread.Sleep(0);
 
                         if (GetPauseCopy() == true)
-                            nRetPause = RunPause();
+                            RunPause();
 
                         if (GetStopCopy())
                         {
@@ -394,7 +393,7 @@ namespace CopyDirectory
                             System.Threading.Thread.Sleep(0);
 
                         if (GetPauseCopy() == true)
-                            nRetPause = RunPause();
+                            RunPause();
 
                         if (GetStopCopy())
                         {
@@ -490,7 +489,7 @@ namespace CopyDirectory
                             System.Threading.Thread.Sleep(0);
 
                         if (GetPauseCopy() == true)
-                            nRetPause = RunPause();
+                            RunPause();
 
                         if (GetStopCopy())
                         {
@@ -571,7 +570,7 @@ namespace CopyDirectory
                                             // to RetryCount extra attempts. For example, with
                                             // RetryCount 3 there are at most 4 copies. Any other
                                             // non-zero result ends the loop at once.
-                                            if ((nCopyResult != 0) && (nCopyResult != 1) && (nCopyResult == 2) && (nApiRetryCount < cCopySet.RetryCount))
+                                            if ((nCopyResult == 2) && (nApiRetryCount < cCopySet.RetryCount))
                                             {
                                                 ++nApiRetryCount;
                                                 DispFormCopyingStatus("Verifyエラーのためコピー再試行 (" + nApiRetryCount.ToString() + " / " + cCopySet.RetryCount.ToString() + ")", Color.Green);
@@ -694,7 +693,7 @@ namespace CopyDirectory
                                                 {
                                                     nCopyResult = FileCopy(szSrcPath, szDestPath, true, cCopySet.NoChangeAttrib, cCopySet.VerifyMD5, m_frmCopying);
                                                 }
-                                                if ((nCopyResult != 0) && (nCopyResult != 1) && (nCopyResult == 2) && (nApiRetryCount < cCopySet.RetryCount))
+                                                if ((nCopyResult == 2) && (nApiRetryCount < cCopySet.RetryCount))
                                                 {
                                                     ++nApiRetryCount;
                                                     DispFormCopyingStatus("Verifyエラーのためコピー再試行 (" + nApiRetryCount.ToString() + " / " + cCopySet.RetryCount.ToString() + ")", Color.Green);

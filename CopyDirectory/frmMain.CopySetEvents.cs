@@ -45,12 +45,12 @@ namespace CopyDirectory
 				if( isContinue == true )
 				{
 					szMsg = cWkCurCopySet.FromDir.Replace( '/', '\\' );
-					if( LIBString.Right( szMsg, (int)1 ) != "\\" )
+					if( LIBString.Right( szMsg, 1 ) != "\\" )
 					{
 						szMsg = szMsg + "\\";
 					}
 					szWk = cWkCurCopySet.ToDir.Replace( '/', '\\' );
-					if( LIBString.Right( szWk, (int)1 ) != "\\" )
+					if( LIBString.Right( szWk, 1 ) != "\\" )
 					{
 						szWk = szWk + "\\";
 					}
@@ -248,24 +248,24 @@ namespace CopyDirectory
 					// multi select mode RunCopySelectedCopyset handles every selected pair.
 					if( this.checkEnableMultiSelect.Checked == false )
 					{
-						this.m_ulSrcAllDirCount = (ulong)0;
-						this.m_ulSrcAllFileCount = (ulong)0;
-						this.m_ulDestAllDirCount = (ulong)0;
-						this.m_ulDestAllFileCount = (ulong)0;
+						this.m_ulSrcAllDirCount = 0;
+						this.m_ulSrcAllFileCount = 0;
+						this.m_ulDestAllDirCount = 0;
+						this.m_ulDestAllFileCount = 0;
 
-						this.m_cTotalCount.DeleteDirCount = (ulong)0;
-						this.m_cTotalCount.DeleteFileCount = (ulong)0;
-						this.m_cTotalCount.DeleteFileSize = (ulong)0;
-						this.m_cTotalCount.MakeDirCount = (ulong)0;
-						this.m_cTotalCount.CopyFileCount = (ulong)0;
-						this.m_cTotalCount.CopyFileSize = (ulong)0;
-						this.m_cTotalCount.UpdateFileCount = (ulong)0;
-						this.m_cTotalCount.UpdateFileSize = (ulong)0;
-						this.m_cTotalCount.ErrorDirCount = (ulong)0;
-						this.m_cTotalCount.ErrorFileCount = (ulong)0;
-						this.m_cTotalCount.ErrorFileSize = (ulong)0;
-						this.m_cTotalCount.SkipFileCount = (ulong)0;
-						this.m_cTotalCount.SkipFileSize = (ulong)0;
+						this.m_cTotalCount.DeleteDirCount = 0;
+						this.m_cTotalCount.DeleteFileCount = 0;
+						this.m_cTotalCount.DeleteFileSize = 0;
+						this.m_cTotalCount.MakeDirCount = 0;
+						this.m_cTotalCount.CopyFileCount = 0;
+						this.m_cTotalCount.CopyFileSize = 0;
+						this.m_cTotalCount.UpdateFileCount = 0;
+						this.m_cTotalCount.UpdateFileSize = 0;
+						this.m_cTotalCount.ErrorDirCount = 0;
+						this.m_cTotalCount.ErrorFileCount = 0;
+						this.m_cTotalCount.ErrorFileSize = 0;
+						this.m_cTotalCount.SkipFileCount = 0;
+						this.m_cTotalCount.SkipFileSize = 0;
 
 						DateTime dtStart = DateTime.Now;
 						if( eWkQuietMode == EQuietMode.MODE1 )
@@ -361,9 +361,9 @@ namespace CopyDirectory
 					}
 					// The three status labels and the progress bar are cleared after both single
 					// and multi runs.
-					this.DispFormCopyingLabel( (int)1, "" );
-					this.DispFormCopyingLabel( (int)2, "" );
-					this.DispFormCopyingLabel( (int)3, "" );
+					this.DispFormCopyingLabel( 1, "" );
+					this.DispFormCopyingLabel( 2, "" );
+					this.DispFormCopyingLabel( 3, "" );
 					this.m_frmCopying.SetCopyingProgress( 0, 1 );
 				}
 
@@ -398,12 +398,12 @@ namespace CopyDirectory
 				if( this.GetPauseCopy() == true )
 				{
 					//再開処理
-					this.SetPauseCopy( (bool)false );
+					this.SetPauseCopy( false );
 				}
 				else
 				{
 					//一時停止処理
-					this.SetPauseCopy( (bool)true );
+					this.SetPauseCopy( true );
 
 				}
 			}
@@ -426,7 +426,7 @@ namespace CopyDirectory
 			// The selection list is cleared first so that no row number is stored twice.
 			this.m_cCopySetFile.ClearSelected();
 			iCount = this.m_cCopySetFile.Count;
-			for( i = (int)0; i < iCount; i ++ )
+			for( i = 0; i < iCount; i ++ )
 			{
 				// Selected holds grid row numbers counting from 1, not indexes into the list.
 				this.m_cCopySetFile.AddSelected( i + 1 );
@@ -457,7 +457,7 @@ namespace CopyDirectory
 			}
 			
 			//選択中のレコードにデータを追加し、ファイルに書き込み
-			iWk = (int)this.m_cCopySetFile.Add( cWkCopySet );
+			iWk = this.m_cCopySetFile.Add( cWkCopySet );
 			if( iWk < 0 )
 			{
 				this.DispMessage( this.m_cCopySetFile.ErrorMessage );
@@ -526,7 +526,7 @@ namespace CopyDirectory
 				{
 					// The record and its entry in the selection are removed together. Rows after
 					// it move up one number in the selection list too.
-					this.m_cCopySetFile.RemoveAt( (int)i );
+					this.m_cCopySetFile.RemoveAt( i );
 
 					this.m_cCopySetFile.RemoveSelected( i + 1 );
 					for( iSel = 0; iSel < this.m_cCopySetFile.SelectCount; iSel ++ )
@@ -541,7 +541,7 @@ namespace CopyDirectory
 
 					// The current row goes back to 0, so no row stays current once a record is
 					// deleted.
-					this.SetCurrentRow( (int)0 );
+					this.SetCurrentRow( 0 );
 					this.SetGridData( ref m_cCopySetFile );
 					this.DispCurrentGrid();
 				}
@@ -571,7 +571,7 @@ namespace CopyDirectory
 
 				this.m_cCopySetFile.WriteCopySetFile( this.m_szCopySetFilename );
 				// The current row follows the record that moved.
-				this.SetCurrentRowSub( (int)1 );
+				this.SetCurrentRowSub( 1 );
 				this.SetGridData( ref m_cCopySetFile );
 				this.DispCurrentGrid();
 			}
@@ -595,7 +595,7 @@ namespace CopyDirectory
 				this.m_cCopySetFile.ExchangeSelected( iSendFrom + 1, iSendTo + 1 );
 
 				this.m_cCopySetFile.WriteCopySetFile( this.m_szCopySetFilename );
-				this.SetCurrentRowAdd( (int)1 );
+				this.SetCurrentRowAdd( 1 );
 				this.SetGridData( ref m_cCopySetFile );
 				this.DispCurrentGrid();
 			}
@@ -820,7 +820,7 @@ namespace CopyDirectory
 							this.DispSelectedGrid( this.GetCurrentRow(), false );
 							// After a row is removed from the selection, the current row is
 							// cleared. After a row is added, it stays current.
-							this.SetCurrentRow( (int)0 );
+							this.SetCurrentRow( 0 );
 							this.SetChangedFlag( true );
 						}
 					}
