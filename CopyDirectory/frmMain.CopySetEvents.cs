@@ -71,15 +71,15 @@ namespace CopyDirectory
 				{
 					if( this.radioUseCopyMethod1.Checked == true )
 					{
-						this.m_iCopyMethodNumber = 0;
+						this.m_iCopyMethodNumber = (int)ECopyMethod.NORMAL;
 					}
 					else if( this.radioUseCopyMethod2.Checked == true )
 					{
-						this.m_iCopyMethodNumber = 1;
+						this.m_iCopyMethodNumber = (int)ECopyMethod.TEST;
 					}
 					else
 					{
-						this.m_iCopyMethodNumber = 0;
+						this.m_iCopyMethodNumber = (int)ECopyMethod.NORMAL;
 					}
 
 					// The confirmation is asked only when m_iAutoMode is 0. Any other value starts
@@ -88,14 +88,14 @@ namespace CopyDirectory
 					{
 						switch( this.m_iCopyMethodNumber )
 						{
-							case 0:
+							case (int)ECopyMethod.NORMAL:
 								szMsg = "コピー方法１が選択されていますが、よろしいですか？";
 								break;
-							case 1:
+							case (int)ECopyMethod.TEST:
 								szMsg = "コピー方法２が選択されていますが、よろしいですか？";
 								break;
 							default:
-								this.m_iCopyMethodNumber = 0;
+								this.m_iCopyMethodNumber = (int)ECopyMethod.NORMAL;
 								break;
 						}
 						if( MessageBox.Show( this, szMsg, "CopyDirectory",
@@ -291,14 +291,14 @@ namespace CopyDirectory
 
 						switch( this.m_iCopyMethodNumber )
 						{
-							case 0:
+							case (int)ECopyMethod.NORMAL:
 								blRtn = this.DirectoryCopy( this.m_cCurCopySet );
 								break;
-							case 1:
+							case (int)ECopyMethod.TEST:
 								blRtn = this.DirectoryCopy2( this.m_cCurCopySet );
 								break;
 							default:
-								this.m_iCopyMethodNumber = 0;
+								this.m_iCopyMethodNumber = (int)ECopyMethod.NORMAL;
 								break;
 						}
 
@@ -616,7 +616,7 @@ namespace CopyDirectory
 			// disables it.
 			if( ( (RadioButton)sender).Checked == true )
 			{
-				this.m_iCopyMethodNumber = (int)0;
+				this.m_iCopyMethodNumber = (int)ECopyMethod.NORMAL;
 				this.checkTestMode.Checked = false;
 				this.checkTestMode.Enabled = false;
 			}
@@ -627,7 +627,7 @@ namespace CopyDirectory
 		{
 			if( ( (RadioButton)sender).Checked == true )
 			{
-				this.m_iCopyMethodNumber = (int)1;
+				this.m_iCopyMethodNumber = (int)ECopyMethod.TEST;
 				this.checkTestMode.Enabled = true;
 			}
 			else

@@ -49,7 +49,7 @@ namespace CopyDirectory
                 checkWriteLogFile.Checked = m_blWriteLogFile;
 
                 // グリッドの列幅を設定する
-                iMax = 5;
+                iMax = nsCCopySet.CCopySetFile.MAX_GRIDCOLUMN;
                 // The first five grid columns are set to 60 pixels. The grid must have at least
                 // five columns.
                 for (iLoop = 0; iLoop < iMax; iLoop++) {
@@ -121,11 +121,11 @@ namespace CopyDirectory
             System.Threading.Thread.Sleep(0);
 
             switch (m_iAutoMode) {
-                case 1: // AUTOMODE_SELECTEDCOPYSET
+                case (int)EAutoMode.COPYALL:
                     blCopyOK = RunCopySelectedCopyset();
 
                     break;
-                case 2: // AUTOMODE_KEYWORDCOPYSET
+                case (int)EAutoMode.COPYALLETERNATION:
                     blCopyOK = RunCopyKeywordCopyset(m_szAutoRunKeyword);
 
                     break;
@@ -180,20 +180,20 @@ namespace CopyDirectory
                 m_blStartShutdown = true;
 
                 switch (m_iAfterCopyMode) {
-                    case 1: // シャットダウン
+                    case (int)EAfterCopy.SHUTDOWN: // シャットダウン
                         blOK = nsSELTALIAWin32API.Win32API.ExitWindows(nsSELTALIAWin32API.USER32.EExitWindowsExFlag.EWX_SHUTDOWN);
                         break;
-                    case 2: // 再起動
+                    case (int)EAfterCopy.REBOOT: // 再起動
                         blOK = nsSELTALIAWin32API.Win32API.ExitWindows(nsSELTALIAWin32API.USER32.EExitWindowsExFlag.EWX_REBOOT);
                         break;
-                    case 3: // ログアウト
+                    case (int)EAfterCopy.LOGOUT: // ログアウト
                         blOK = nsSELTALIAWin32API.Win32API.ExitWindows(nsSELTALIAWin32API.USER32.EExitWindowsExFlag.EWX_LOGOFF);
                         break;
-                    case 4: // スタンバイ状態へ移行
+                    case (int)EAfterCopy.SUSPEND: // スタンバイ状態へ移行
                         blOK = Application.SetSuspendState(PowerState.Suspend, false, false);
                         blEnd = true;
                         break;
-                    case 5: // 休止状態へ移行
+                    case (int)EAfterCopy.HIBERNATE: // 休止状態へ移行
                         blOK = Application.SetSuspendState(PowerState.Hibernate, false, false);
                         blEnd = true;
                         break;
@@ -491,8 +491,8 @@ namespace CopyDirectory
             if (nsSELTALIAMath.LIBMath.CheckNumber(txtRetryCount.Text, ref  iNum)) {
                 m_cCurCopySet.RetryCount = iNum;
             } else {
-                m_cCurCopySet.RetryCount = 10;
-                txtRetryCount.Text = 10.ToString();
+                m_cCurCopySet.RetryCount = nsCCopySet.CCopySet.DEFAULT_RETRYCOUNT;
+                txtRetryCount.Text = nsCCopySet.CCopySet.DEFAULT_RETRYCOUNT.ToString();
             }
 
             if (checkCompareMD5.Checked) {
@@ -698,17 +698,17 @@ namespace CopyDirectory
                     m_cRunCopySet.CopyFrom(cCopySet);
 
                     switch (m_iCopyMethodNumber) {
-                        case 0:
+                        case (int)ECopyMethod.NORMAL:
                             blCopy = DirectoryCopy(cCopySet);
                             break;
-                        case 1:
+                        case (int)ECopyMethod.TEST:
                             blCopy = DirectoryCopy2(cCopySet);
                             break;
 
                         // An unknown method number is reset to 0, but this set is not copied.
                         // blCopy stays false, so it counts as an error.
                         default:
-                            m_iCopyMethodNumber = 0;
+                            m_iCopyMethodNumber = (int)ECopyMethod.NORMAL;
                             break;
                     }
 
@@ -910,15 +910,15 @@ namespace CopyDirectory
             // If no radio button is checked, m_iAfterCopyMode keeps its previous value and the
             // timer is still started.
             if (radioAfterCopyShutdown.Checked) {
-                m_iAfterCopyMode = 1;
+                m_iAfterCopyMode = (int)EAfterCopy.SHUTDOWN;
             } else if (radioAfterCopyReboot.Checked) {
-                m_iAfterCopyMode = 2;
+                m_iAfterCopyMode = (int)EAfterCopy.REBOOT;
             } else if (radioAfterCopyLogout.Checked) {
-                m_iAfterCopyMode = 3;
+                m_iAfterCopyMode = (int)EAfterCopy.LOGOUT;
             } else if (radioAfterCopySuspend.Checked) {
-                m_iAfterCopyMode = 4;
+                m_iAfterCopyMode = (int)EAfterCopy.SUSPEND;
             } else if (radioAfterCopyHibernate.Checked) {
-                m_iAfterCopyMode = 5;
+                m_iAfterCopyMode = (int)EAfterCopy.HIBERNATE;
             } else if (radioAfterCopyProgramEnd.Checked) {
                 m_iAfterCopyMode = 0;
                 // "End this program" mode does not start the shutdown timer. The true return value
@@ -931,20 +931,20 @@ namespace CopyDirectory
                     DispFormCopyingStatus("このプログラムのみ終了します [" + DateTime.Now.ToString("yyyy年MM月dd日 HH時mm分ss秒") + "]");
                     blEnd = true;
                     break;
-                case 1:
+                case (int)EAfterCopy.SHUTDOWN:
                     DispFormCopyingStatus("Windowsをシャットダウンします [" + DateTime.Now.ToString("yyyy年MM月dd日 HH時mm分ss秒") + "]");
                     break;
-                case 2:
+                case (int)EAfterCopy.REBOOT:
                     DispFormCopyingStatus("Windowsを再起動します [" + DateTime.Now.ToString("yyyy年MM月dd日 HH時mm分ss秒") + "]");
                     break;
-                case 3:
+                case (int)EAfterCopy.LOGOUT:
                     DispFormCopyingStatus("ログアウトします [" + DateTime.Now.ToString("yyyy年MM月dd日 HH時mm分ss秒") + "]");
                     break;
-                case 4:
+                case (int)EAfterCopy.SUSPEND:
 
                     DispFormCopyingStatus("スタンバイ状態に移行します [" + DateTime.Now.ToString("yyyy年MM月dd日 HH時mm分ss秒") + "]");
                     break;
-                case 5:
+                case (int)EAfterCopy.HIBERNATE:
                     DispFormCopyingStatus("休止状態に移行します [" + DateTime.Now.ToString("yyyy年MM月dd日 HH時mm分ss秒") + "]");
                     break;
             }

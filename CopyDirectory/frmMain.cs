@@ -410,7 +410,7 @@ namespace CopyDirectory
 					radioUseCopyMethod1.Checked = true;
 					radioUseCopyMethod2.Checked = false;
 					checkTestMode.Enabled = false;
-					m_iCopyMethodNumber = 0;
+					m_iCopyMethodNumber = (int)ECopyMethod.NORMAL;
 					break;
 			}
 		}
@@ -883,7 +883,7 @@ namespace CopyDirectory
 					} 
 					else 
 					{
-						CopySet.RetryCount = 10;
+						CopySet.RetryCount = CCopySet.DEFAULT_RETRYCOUNT;
 						txtRetryCount.Text = CopySet.RetryCount.ToString();
 					}
 				}

@@ -76,7 +76,7 @@ namespace nsCCopySet
         /*
          * grid Info
          */
-        private int m_iGridColCount = 5;
+        private int m_iGridColCount = MAX_GRIDCOLUMN;
         private int[] m_iGridColWidth = new int[MAX_GRIDCOLUMN];
         public int GridColCount
         {
@@ -725,14 +725,14 @@ namespace nsCCopySet
                             cCopySet.VerifyMD5 = true;
                         }
 
-                        szData = m_iniFile.GetPrivateProfileString("RetryCount", szKeyName, "10");
+                        szData = m_iniFile.GetPrivateProfileString("RetryCount", szKeyName, CCopySet.DEFAULT_RETRYCOUNT.ToString());
                         if (LIBMath.CheckNumber(szData, ref iData))
                         {
                             cCopySet.RetryCount = iData;
                         }
                         else
                         {
-                            cCopySet.RetryCount = 10;
+                            cCopySet.RetryCount = CCopySet.DEFAULT_RETRYCOUNT;
                         }
 
                         cCopySet.ClearWildCard();
