@@ -786,9 +786,8 @@ namespace CopyDirectory
                 }
                 // ================================================
 
-                TimeSpan TimeSpan = EndTime.Subtract(StartTime);
                 // Elapsed time covers all matching sets.
-                szCopyTime = MakeTimeSpanString(TimeSpan);
+                szCopyTime = MakeTimeSpanString(EndTime.Subtract(StartTime));
                 DispFormCopyingStatus("総所要時間[" + szCopyTime + "]");
                 DispFormCopyingStatus("－－－－－－－－－－－－－－－－－－－－－－－－－－－－－－");
                 m_eQuietMode = OldQuietMode;

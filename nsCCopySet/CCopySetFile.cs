@@ -502,7 +502,7 @@ namespace nsCCopySet
                     // Convert throw, which abandons the rest of the load.
                     m_iniFile.InitData(szFilename);
                     m_iniFile.ReadINIFile();
-                    string szSectionName = ("CopySet");
+                    string szSectionName = "CopySet";
                     m_iTop = Convert.ToInt32(m_iniFile.GetPrivateProfileString(szSectionName, "Top", "0"));
                     m_iLeft = Convert.ToInt32(m_iniFile.GetPrivateProfileString(szSectionName, "Left", "0"));
                     m_iWidth = Convert.ToInt32(m_iniFile.GetPrivateProfileString(szSectionName, "Width", "734"));
