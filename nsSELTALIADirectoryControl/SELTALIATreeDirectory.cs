@@ -180,8 +180,8 @@ namespace nsSELTALIADirectoryControl
                 //-------------------------------------- 'マイコンピュータ'
                 //の部分
                 TreeNode tnRoot = treeData.Nodes.Add("マイコンピュータ");
-                tnRoot.ImageIndex = 0;
-                tnRoot.SelectedImageIndex = 0;
+                tnRoot.ImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Computer;
+                tnRoot.SelectedImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Computer;
                 //------------------------ システムドライブを取得し子ノードに追加
                 foreach (string sDrive in Directory.GetLogicalDrives())
                 {
@@ -529,8 +529,8 @@ namespace nsSELTALIADirectoryControl
                         //-------------------------------------- ディレクトリノー
                         //ド
                         TreeNode tnPath = tnRoot.Nodes.Add(Path.GetFileName(sPath));
-                        tnPath.ImageIndex = 8;
-                        tnPath.SelectedImageIndex = 9;
+                        tnPath.ImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Close;
+                        tnPath.SelectedImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Open;
                         tnPath.Tag = sPath;
                         tnPath.Nodes.Add("読み込み中...");
                         nItemCount++;
@@ -620,8 +620,8 @@ namespace nsSELTALIADirectoryControl
                             //---------------------------------- ツリーの全クリア
                             tvData.Nodes.Clear();
                             TreeNode tnNode = tvData.Nodes.Add(szRoot);
-                            tnNode.ImageIndex = 8;
-                            tnNode.SelectedImageIndex = 9;
+                            tnNode.ImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Close;
+                            tnNode.SelectedImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Open;
                             tnNode.Tag = szRoot;
                             //---------------------------------- パスのリストを取得し
                             //子ノードに追加
@@ -635,8 +635,8 @@ namespace nsSELTALIADirectoryControl
                                     //------------------------ ディレクトリノード
                                     String szName = Path.GetFileName(szDirectory);
                                     TreeNode tnPath = tnNode.Nodes.Add(szName);
-                                    tnPath.ImageIndex = 8;
-                                    tnPath.SelectedImageIndex = 9;
+                                    tnPath.ImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Close;
+                                    tnPath.SelectedImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Open;
                                     tnPath.Tag = szDirectory;
                                     tnPath.Nodes.Add("読み込み中...");
                                 }
@@ -672,8 +672,8 @@ namespace nsSELTALIADirectoryControl
                             //---------------------------------- ツリーの全クリア
                             tvData.Nodes.Clear();
                             TreeNode tnNode = tvData.Nodes.Add(szRoot);
-                            tnNode.ImageIndex = 8;
-                            tnNode.SelectedImageIndex = 9;
+                            tnNode.ImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Close;
+                            tnNode.SelectedImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Open;
                             tnNode.Tag = szRoot;
                             //---------------------------------- パスのリストを取得し
                             //子ノードに追加
@@ -686,8 +686,8 @@ namespace nsSELTALIADirectoryControl
                                     String szName
 = Path.GetFileName(szDirectory);
                                     TreeNode tnPath = tnNode.Nodes.Add(szName);
-                                    tnPath.ImageIndex = 8;
-                                    tnPath.SelectedImageIndex = 9;
+                                    tnPath.ImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Close;
+                                    tnPath.SelectedImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Open;
                                     tnPath.Tag = szDirectory;
                                     tnPath.Nodes.Add("読み込み中...");
                                 }
@@ -711,8 +711,8 @@ namespace nsSELTALIADirectoryControl
                         // A bare host becomes the root node. Its children are the host's shares
                         // and not folders.
                         TreeNode tnNode = tvData.Nodes.Add(szRoot);
-                        tnNode.ImageIndex = 13;
-                        tnNode.SelectedImageIndex = 13;
+                        tnNode.ImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.NetworkComputer;
+                        tnNode.SelectedImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.NetworkComputer;
                         tnNode.Tag = szRoot;
                         //--------------------------------------- ルートパスの制限
                         m_szRootDirectory = szRoot;
@@ -729,8 +729,8 @@ namespace nsSELTALIADirectoryControl
                                 foreach (String szPath in szNetPath)
                                 {
                                     TreeNode tnPath = tnNode.Nodes.Add(szPath);
-                                    tnPath.ImageIndex = 10;
-                                    tnPath.SelectedImageIndex = 10;
+                                    tnPath.ImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.NetworkFolder;
+                                    tnPath.SelectedImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.NetworkFolder;
                                     // For example, "\\server" plus "docs" gives "\\server\docs".
                                     // On expand this Tag takes the server-and-share branch and is
                                     // listed as a normal folder.
@@ -773,8 +773,8 @@ namespace nsSELTALIADirectoryControl
                                     //------------------------ ディレクトリノード
                                     String szName = Path.GetFileName(szDirectory);
                                     TreeNode tnPath = tnNode.Nodes.Add(szName);
-                                    tnPath.ImageIndex = 8;
-                                    tnPath.SelectedImageIndex = 9;
+                                    tnPath.ImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Close;
+                                    tnPath.SelectedImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Open;
                                     tnPath.Tag = szDirectory;
                                     tnPath.Nodes.Add("読み込み中...");
                                 }
@@ -814,8 +814,8 @@ namespace nsSELTALIADirectoryControl
                                     string szName
 = Path.GetFileName(szDirectory);
                                     TreeNode tnPath = tnNode.Nodes.Add(szName);
-                                    tnPath.ImageIndex = 8;
-                                    tnPath.SelectedImageIndex = 9;
+                                    tnPath.ImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Close;
+                                    tnPath.SelectedImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.Open;
                                     tnPath.Tag = szDirectory;
                                     tnPath.Nodes.Add("読み込み中...");
                                 }
@@ -845,8 +845,8 @@ namespace nsSELTALIADirectoryControl
                                 foreach (String szPath in szNetPath)
                                 {
                                     TreeNode tnPath = tnNode.Nodes.Add(szPath);
-                                    tnPath.ImageIndex = 10;
-                                    tnPath.SelectedImageIndex = 10;
+                                    tnPath.ImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.NetworkFolder;
+                                    tnPath.SelectedImageIndex = (int)SELTALIADirectoryControlImage.TyDriveTypeImage.NetworkFolder;
                                     tnPath.Tag = szRoot + "\\" + szPath;
                                     tnPath.Nodes.Add("読み込み中...");
                                 }
